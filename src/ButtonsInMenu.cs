@@ -33,6 +33,7 @@ public class ButtonsInMenu : MonoBehaviour
 
         ButtonNews = Helpers.Find("ButtonNews", typeof(Button)) as Button;
         ButtonSettings = Helpers.Find("Button_Settings", typeof(Button)) as Button;
+        LanguageScrollBar = Helpers.Find("LanguageScrollBar", typeof(GameObject)) as GameObject;
 
         Debug.Log("PlayerPrefs.GetInt( isMusic ) " + PlayerPrefs.GetInt("isMusic"));
         
@@ -49,7 +50,9 @@ public class ButtonsInMenu : MonoBehaviour
             // restores their earlier states.
             if (_b.name!="ButtonLanguage"){_b.interactable = !_b.interactable;}
         }
-        // Example: a button named ButtonEnglish passes English.
+        // Example: a button named ButtonEnglish passes English. The old clips go first, because
+        // SwitchLanguage appends.
+        SoundEffectsController.ClearSoundList();
         SoundEffectsController.SwitchLanguage(_go.name.Replace("Button",string.Empty));
         PlayerPrefs.SetString("languageManual", _go.name.Replace("Button", string.Empty));
         LanguageScrollBar.SetActive(false);

@@ -17,6 +17,7 @@ public class C_MelodyController : MonoBehaviour {
 		if (count > 0) Destroy(gameObject);
 		count++;
 		DontDestroyOnLoad(this);
+		_clips = Resources.LoadAll<AudioClip>("Sounds/music/");
 	}
 
 	void Start () {

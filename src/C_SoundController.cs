@@ -27,9 +27,11 @@ public class C_SoundController : MonoBehaviour {
 	}
 
 	public static void f_PlaySound( string name ) {
+		SoundEffectsController.Play_By_Name_Delayed( name, true );
 	}
 
 	public static void f_PlaySoundLang( string name ) {
+		SoundEffectsController.Play_By_Name_Delayed( name, true );
 	}
 
 	private static string f_LangSufix() {

@@ -128,7 +128,7 @@ public class DragGame : MonoBehaviour
 					}
 				}
 
-				if (Input.GetMouseButton (0)) {
+				if (pressed && Input.GetMouseButton (0)) {
 					Vector2 mousePos2D = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 					if (hit && hit.GetComponent<DragGame_Child> ()) {
 						// Eases toward the pointer instead of snapping; with factor 5 at 60 fps it
@@ -138,7 +138,7 @@ public class DragGame : MonoBehaviour
 					}
 				}
 
-				if (Input.GetMouseButtonUp (0)) {
+				if (pressed && Input.GetMouseButtonUp (0)) {
 					pressed = false;
 					RaycastHit2D myRay = Physics2D.Raycast (Camera.main.ScreenToWorldPoint (Input.mousePosition), Vector2.zero);
 					// Only a release over a DragGame_Parent counts as a drop attempt; releases
@@ -176,6 +176,7 @@ public class DragGame : MonoBehaviour
 				}
 			} else if (partsLeft == 0) {
 				game = false;
+				StopHelper ();
 				// game is cleared first so this fires once; OnGameFinished must have a listener.
 				OnGameFinished ();
 			}
@@ -236,6 +237,7 @@ public class DragGame : MonoBehaviour
 
 			} else if (partsLeft == 0) {
 				game = false;
+				StopHelper ();
 				OnGameFinished ();
 			}
 

@@ -75,6 +75,9 @@ public enum PlayerType
     nonHippoCharacter
 }
 
+/// <summary>
+/// onPodnos is the state in which the tray view is open and food on it can be removed.
+/// </summary>
 public enum Scene8_GameState
 {
     none,

@@ -229,8 +229,10 @@ public class Scene10 : MonoBehaviour
 		all_Players.Sort(
 		  delegate (PlayerController us1, PlayerController us2)
 		  {
-			  // The order is reversed to sort descending, so index 0 holds the highest score.
-			  return us2.points.CompareTo(us1.points);
+			  // The order is reversed to sort descending, so index 0 holds the highest score; on a
+			  // tie Pepa goes first.
+			  int byPoints = us2.points.CompareTo(us1.points);
+			  return byPoints != 0 ? byPoints : (us2 == pepaController).CompareTo(us1 == pepaController);
 		  });
 
 		all_Players[0].transform.position = GameObject.Find("PedistalPos_1").transform.position;
@@ -262,12 +264,8 @@ public class Scene10 : MonoBehaviour
 		go.GetComponent<TextMesh>().text = ((int)all_Players[3].points).ToString();
 		go.GetComponent<Renderer>().sortingOrder = 10;
 
-		// The comparison is strict, so on a tie Pepa stays the winner, or the first higher scorer
-		// found keeps the win.
-		PlayerController winner = pepaController;
-
-		foreach (var item in FindObjectsOfType<PlayerController>())
-			if (item.points > winner.points) winner = item;
+		// The winner is the one on the top step, so on a tie Pepa wins.
+		PlayerController winner = all_Players[0];
 
 		yield return new WaitForSeconds(2.0f);
 
@@ -660,7 +658,7 @@ public class Scene10 : MonoBehaviour
 			{
 				if (Input.mousePosition.y - currentPos.y > 20)
 				{
-					if (Input.mousePosition.x - currentPos.x > 0)
+					if (Input.mousePosition.x - currentPos.x >= 0)
 					{
 						if (angle > 45 && angle <= 90)
 						{
@@ -676,7 +674,7 @@ public class Scene10 : MonoBehaviour
 					}
 					else if (Input.mousePosition.x - currentPos.x < 0)
 					{
-						if (angle < -45 && angle >= -89)
+						if (angle < -45 && angle >= -90)
 						{
 							Up();
 							activeInput = false;
@@ -691,9 +689,9 @@ public class Scene10 : MonoBehaviour
 
 				else if (Input.mousePosition.y - currentPos.y < -20)
 				{
-					if (Input.mousePosition.x - currentPos.x > 0)
+					if (Input.mousePosition.x - currentPos.x >= 0)
 					{
-						if (angle > -89 && angle < -45)
+						if (angle >= -90 && angle < -45)
 						{
 							Down();
 							activeInput = false;
@@ -706,7 +704,7 @@ public class Scene10 : MonoBehaviour
 					}
 					else if (Input.mousePosition.x - currentPos.x < 0)
 					{
-						if (angle > 45 && angle < 89)
+						if (angle > 45 && angle <= 90)
 						{
 							Down();
 							activeInput = false;

@@ -519,7 +519,7 @@ public class Scene12 : MonoBehaviour {
 
 		yield return new WaitForSeconds (1.2f);
 		// Pepa stays at the counter. Every other character walks on to WayPointOrder2.
-		if (_PlayerController.playerType != PlayerType.pepa) {
+		if (_PlayerController.playerType != PlayerType.pEpa) {
 			_PlayerController.Walk ("WayPointOrder2");
 		}
 
@@ -708,7 +708,8 @@ public class Scene12 : MonoBehaviour {
 
 	/// <summary>
 	/// This is the tap variant. Only a tap on the object whose name equals the current target type
-	/// counts. Objects still sliding back (busyBack) are ignored.
+	/// counts; another item of the same group raises OnDropWrongOnePar. Objects still sliding back
+	/// (busyBack) are ignored.
 	/// </summary>
 	void UpdateEasy() {
 		if (gameEasy) {
@@ -775,6 +776,8 @@ public class Scene12 : MonoBehaviour {
 								}
 
 							}
+						} else if (this.hit.GetComponent<Scene12_Ingredient> () && this.hit.GetComponent<Scene12_Ingredient> ().currentIngreientBaseType == currentOrder.currentIngredientBaseType && OnDropWrongOnePar != null) {
+							OnDropWrongOnePar (this.hit.GetComponent<DragGame_Child> ());
 						}
 					}
 				}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Ingredient on a scene-12 item; for the ice cream base it also finds the child renderers and
+/// Ingredient on a scene-12 item; for the cone base it also finds the child renderers and
 /// topping anchor points it recolours or snaps to.
 /// </summary>
 public class Scene12_Ingredient : MonoBehaviour
@@ -16,7 +16,7 @@ public class Scene12_Ingredient : MonoBehaviour
 
     void Awake()
     {
-        if (currentIngreientBaseType == IngredientBaseType.icecream)
+        if (currentIngreientBaseType == IngredientBaseType.rojok)
         {
             // The true flag includes inactive children, so anchors hidden in the prefab are still
             // found; the search also returns this object's own transform.
@@ -51,7 +51,7 @@ public class Scene12_Ingredient : MonoBehaviour
                 }
             }
 
-            // The animator is only fetched for the ice cream base, so AnimPlay and CheckAnim on
+            // The animator is only fetched for the cone base, so AnimPlay and CheckAnim on
             // any other ingredient rely on the inspector value.
             anim = GetComponent<Animator>();
         }

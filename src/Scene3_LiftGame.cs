@@ -236,7 +236,7 @@ public class Scene3_LiftGame : MonoBehaviour
 
 
         // Only Pepa's family round adds the extra closing lines before the walk-out.
-        if (_pc.playerType == PlayerType.pepa)
+        if (_pc.playerType == PlayerType.pEpa)
         {
             yield return new WaitWhile(() => _pc.Talk("hp-117", true));
 

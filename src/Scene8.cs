@@ -5,15 +5,6 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// onPodnos is the state in which the tray view is open and food on it can be removed.
-/// </summary>
-public enum Scene8_GameState {
-    none,
-    inGame,
-    onPodnos
-}
-
-/// <summary>
 /// Drives the food scene: the family walks past tables that keep being spawned ahead and removed
 /// behind, and the child picks the wanted dishes onto the tray.
 /// </summary>

@@ -3,12 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum FoodState {
-    none,
-    onPodnos,
-    onTablica
-}
-
 public class Scene8_Food: MonoBehaviour {
 
 

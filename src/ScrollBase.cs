@@ -382,7 +382,7 @@ public class ScrollBase : MonoBehaviour {
             // matching flag on the child Entity sets isNeedScroll, and items without an Entity
             // keep their old value.
             if (Scene7.instance.currentActivePlayer) {
-                if (Scene7.instance.currentActivePlayer.playerType == PlayerType.sun) {
+                if (Scene7.instance.currentActivePlayer.playerType == PlayerType.pEpa) {
                     if(item.GetComponentInChildren<Entity>(true)){
                     if (item.GetComponentInChildren<Entity> (true).forPepa) {
                         item.isNeedScroll = true;

@@ -211,8 +211,8 @@ public class SoundEffectsController : MonoBehaviour {
             }
         }
         if (_clip != null) {
-            // Playback starts only when the queue is empty; otherwise the clip is only appended
-            // here.
+            // Playback starts only when the queue is empty; otherwise the clip waits in the queue
+            // until soundDestroyEvent starts it after the clips ahead of it have ended.
             if (list_PlayQueue.Count == 0) {
                 StartNextSound (0.0f, _clip);
             }
@@ -351,10 +351,12 @@ public class SoundEffectsController : MonoBehaviour {
     }
 
     private static void soundDestroyEvent (SoundTrack track, bool atEndOfSound, float offset, AudioClip _clip) {
-        // Once removed, list_PlayQueue can become empty again so the next delayed play starts
-        // immediately.
-        list_PlayQueue.Remove (_clip);
+        // The clip at the head of list_PlayQueue is the one playing: once it has ended, the next
+        // queued clip starts, and once the queue is empty the next delayed play starts immediately.
+        bool wasQueued = list_PlayQueue.Remove (_clip);
         list_PlayQueue_SoundTrack.Remove (track);
+        if (wasQueued && atEndOfSound && list_PlayQueue.Count > 0)
+            StartNextSound (0.0f, list_PlayQueue[0]);
     }
 
     //test for this game only

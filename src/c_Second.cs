@@ -144,6 +144,8 @@ public class c_Second : MonoBehaviour {
                     res_panel_moov.f_finGame();
                     c_MainScr.instance.gameStart = false;
                     StopAllCoroutines();
+                    CancelInvoke();
+                    game_scr.CancelInvoke();
                     c_MainScr.instance.GameFinish = true;
                     c_global.instance.f_showReklama();
                     // ********Чтобы переместить наш автомобиль в стартовое положение***********
@@ -182,6 +184,8 @@ public class c_Second : MonoBehaviour {
         pos_coints = me_positionPlayer.notUse;
         c_MainScr.instance.gameStart = false;
         StopAllCoroutines();
+        CancelInvoke();
+        game_scr.CancelInvoke();
         c_MainScr.instance.GameFinish = true;
     }
 
@@ -221,16 +225,13 @@ public class c_Second : MonoBehaviour {
                 pos_Mission_car = me_positionPlayer.notUse;
                 Invoke("f_checkAwAy", 1);
             } else {
-                f_carMission();
-                // The clip is assigned after f_carMission, which has already called
-                // aud_mis1.Play() when the car spawns in the player's lane. That first play uses
-                // whatever clip was assigned before.
                 aud_mis1.clip = c_MainScr.instance.p_sound.ml_actionMadamGazel[12];
+                f_carMission();
             }
         }
     }
     public void f_checkAwAy2() {
-        if (miss2 == false && miss4 == false && (pos_Mission_car == pos_Mission_car2 || pos_Mission_car == pos_coints) && pos_Mission_car == me_positionPlayer.notUse) {
+        if (miss2 == false && miss4 == false && (pos_Mission_car2 == pos_Mission_car || pos_Mission_car2 == pos_coints) && pos_Mission_car2 == me_positionPlayer.notUse) {
             int z = UnityEngine.Random.Range(0, 3);
             ml_wayForCarMIiss2.Clear();
             if (z == 0) {
@@ -261,8 +262,8 @@ public class c_Second : MonoBehaviour {
                 pos_Mission_car2 = me_positionPlayer.notUse;
                 Invoke("f_checkAwAy2", 1);
             } else {
-                f_carMission2();
                 aud_mis2.clip = c_MainScr.instance.p_sound.ml_actionMadamGazel[5];
+                f_carMission2();
             }
         }
     }
@@ -272,7 +273,7 @@ public class c_Second : MonoBehaviour {
     /// out.
     /// </summary>
     public void f_checkAwAy4() {
-        if (miss2 == false && miss4 == false && (pos_Mission_car == pos_Mission_car2 || pos_Mission_car == pos_coints) && pos_Mission_car == me_positionPlayer.notUse) {
+        if (miss2 == false && miss4 == false && (pos_Mission_car2 == pos_Mission_car || pos_Mission_car2 == pos_coints) && pos_Mission_car2 == me_positionPlayer.notUse) {
             int z = UnityEngine.Random.Range(0, 3);
             ml_wayForCarMIiss2.Clear();
             if (z == 0) {
@@ -300,8 +301,8 @@ public class c_Second : MonoBehaviour {
                 pos_Mission_car2 = me_positionPlayer.notUse;
                 Invoke("f_checkAwAy4", 1);
             } else {
-                f_carMissionWSmoke();
                 aud_mis4.clip = c_MainScr.instance.p_sound.ml_actionMadamGazel[4];
+                f_carMissionWSmoke();
             }
         }
     }
@@ -660,6 +661,7 @@ public class c_Second : MonoBehaviour {
         }
         ob_carToMission2.transform.position = pos_idle.transform.position;
         pos_Mission_car2 = me_positionPlayer.notUse;
+        b_street1Use = b_street2Use = b_street3Use = false;
         CarMis2_use = false;
         miss2 = false;
         if (c_MainScr.instance.GameFinish == false) {
@@ -684,31 +686,29 @@ public class c_Second : MonoBehaviour {
                 int z = 0;
                 z = UnityEngine.Random.Range(0, 2);
                 if (z == 0) {
-                    aud_mis1.clip = c_MainScr.instance.p_sound.ml_actionMadamGazel[9];
-                    aud_mis1.Play();
+                    aud_mis2.clip = c_MainScr.instance.p_sound.ml_actionMadamGazel[9];
+                    aud_mis2.Play();
                 }
                 if (z == 1) {
-                    aud_mis1.clip = c_MainScr.instance.p_sound.ml_actionMadamGazel[2];
-                    aud_mis1.Play();
+                    aud_mis2.clip = c_MainScr.instance.p_sound.ml_actionMadamGazel[2];
+                    aud_mis2.Play();
                 }
                 StartCoroutine("f_checkFreeWay2");
             }
         } else {
-            // A count of 3 marks a car that never met the player, so its exit does not count as a
-            // completed mission.
-            if (c_MainScr.instance.chekWayMiss2 != 3) {
-                c_MainScr.instance.missComplet2 = true;
-            }
+            // Only a car that waited for the player gets here, so its exit completes the mission.
+            c_MainScr.instance.missComplet2 = true;
             StartCoroutine("f_carMis2GoToOut");
         }
     }
 
     /// <summary>
     /// Moves car 2 into the top lane at 5 units per second and then leaves along that lane. While
-    /// the center lane is busy, or the car is in the down lane, it retries every 2 seconds.
+    /// the center lane is busy, it retries every 2 seconds. f_goAWAYmiss3Car has already set
+    /// pos_Mission_car2 to the new lane and freed the old lane's flag.
     /// </summary>
     public IEnumerator f_misCar2toTOp() {
-        if (pos_Mission_car2 != me_positionPlayer.down && b_street2Use == false) {
+        if (b_street2Use == false) {
             while (Vector3.Distance(ob_carToMission2.transform.position, ml_topRoadPoints[3].position) > 0.01f) {
                 b_street1Use = true;
                 ob_carToMission2.transform.position = Vector3.MoveTowards(ob_carToMission2.transform.position, ml_topRoadPoints[3].position, Time.deltaTime * 5);
@@ -749,7 +749,7 @@ public class c_Second : MonoBehaviour {
         StopCoroutine("f_misCar2toCenter");
     }
     public IEnumerator f_misCar2toDown() {
-        if (pos_Mission_car2 != me_positionPlayer.top && b_street2Use == false) {
+        if (b_street2Use == false) {
             while (Vector3.Distance(ob_carToMission2.transform.position, ml_downRoadPoints[3].position) > 0.01f) {
                 b_street3Use = true;
                 ob_carToMission2.transform.position = Vector3.MoveTowards(ob_carToMission2.transform.position, ml_downRoadPoints[3].position, Time.deltaTime * 5);
@@ -838,16 +838,16 @@ public class c_Second : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Update also calls this on every frame once GameFinish is set, so it must stay harmless to
-    /// repeat.
+    /// Update also calls this on every frame once GameFinish is set, so after the round it only
+    /// stops the rain and leaves the rain result as it was.
     /// </summary>
     public void f_rainOff() {
-        c_MainScr.instance.missComplet3 = true;
-        c_MainScr.instance.chekWayMiss3 = 0;
         ob_rain.GetComponent<Animator>().Play("stop");
         aud_rain.Stop();
         ob_rain.SetActive(false);
         if (c_MainScr.instance.GameFinish == false) {
+            c_MainScr.instance.missComplet3 = true;
+            c_MainScr.instance.chekWayMiss3 = 0;
             game_scr.Invoke("f_game", 1.5f);
         }
         miss3 = false;
@@ -896,10 +896,8 @@ public class c_Second : MonoBehaviour {
             if (nomberCar == 45) {
                 nomberCar = 0;
             }
-            // The car is placed before the sameness check. On a clash, the recursive call moves on
-            // to the next car, and the first car stays where it was placed.
-            ob_carToMission2.transform.position = ml_wayForCarMIiss2[2].position;
             if (ob_carToMission != ob_carToMission2) {
+                ob_carToMission2.transform.position = ml_wayForCarMIiss2[2].position;
                 StartCoroutine("f_carMisWhithSmokeGTB");
                 aud_mis4.Play();
             } else {

@@ -56,6 +56,13 @@ namespace FenveFen
         void Show(bool param);
     }
 
+    /// <summary>
+    /// A link object that both joins the manager and can be shown or hidden by it.
+    /// </summary>
+    public interface IExternalLink : IExternalLinkBuilder, IExternalLinkView
+    {
+    }
+
     public interface IHomeAdsProvider : IAdProvider
     {
         /// <summary>

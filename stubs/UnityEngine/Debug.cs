@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.Debug; not the real Unity engine. Every message is a trace line "log <text>".
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message) { EngineHost.Emit("log " + (message == null ? "Null" : message.ToString())); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogWarning(object message) { Log(message); }
+		public static void LogWarning(object message, Object context) { Log(message); }
+		public static void LogError(object message) { Log(message); }
+		public static void LogError(object message, Object context) { Log(message); }
+	}
+}
