@@ -16,8 +16,8 @@ public static class Sounds
         for (int i = 1; i <= 5; i++) { yield return "mh-" + i; yield return "mk-" + i; yield return "f-" + i; }
     }
 
-    public static readonly string[] Common = { "menu2", "lift_open", "lift_Close", "lift_move", "delw1", "delw2", "delw3",
-        "missball", "again", "gip1", "gip2", "gip3", "count", "richanie", "zevanie" };
+    /// <summary>The shared sounds no scene registers itself (the volleyball's are in Scene11ValleyBall).</summary>
+    public static readonly string[] Common = { "lift_open", "lift_Close", "lift_move", "richanie", "zevanie" };
 
     [Assets]
     public static void Register()

@@ -228,7 +228,7 @@ public class MainMenuController:MonoBehaviour
 		mamaController.gameObject.SetActive(true);
 		papaController.gameObject.SetActive(true);
 		pepaController.animPlayer.applyRootMotion = false;
-		pepaController.playerAnim.Play("peppafinal");
+		pepaController.animPlayer.Play("peppafinal");
 		georgeController.WalkSetWalkAnimType(WalkAnimType.Run);
 		mamaController.WalkSetWalkAnimType(WalkAnimType.Run);
 		papaController.WalkSetWalkAnimType(WalkAnimType.Run);
@@ -334,8 +334,8 @@ public class MainMenuController:MonoBehaviour
 	/// </summary>
 	IEnumerator SelectLevelAnim(Transform _trans)
 	{
-		Vector2 defTrans = _trans.transform.localScale;
-		IEnumerator ie = StaticParams.Scale(_trans.transform, new Vector3(_trans.transform.localScale.x + 0.1f, _trans.transform.localScale.y + 0.1f));
+		Vector3 defTrans = _trans.transform.localScale;
+		IEnumerator ie = StaticParams.Scale(_trans.transform, new Vector3(_trans.transform.localScale.x + 0.1f, _trans.transform.localScale.y + 0.1f, defTrans.z));
 		StartCoroutine(ie);
 		yield return new WaitForSeconds(0.1f);
 		StopCoroutine(ie);
@@ -455,13 +455,11 @@ public class MainMenuController:MonoBehaviour
 			Debug.Log("sScenePhotoName " + sScenePhotoName);
 			if (sScenePhotoName == "Scene12")
 				StartCoroutine(FinalEffect());
-			// Cleared after the "Scene12" check, so the later comparison below sees an empty
-			// string.
-			sScenePhotoName = string.Empty;
 			DevineNextLevel();
 			currentMenuState = MenuState.map;
 			if (sScenePhotoName == "Scene12")
 				TurnColliders(false);
+			sScenePhotoName = string.Empty;
 		}
 		yield return null;
 	}
@@ -511,7 +509,7 @@ public class MainMenuController:MonoBehaviour
 
 	IEnumerator ieWayPlay;
 	/// <summary>
-	/// Restarts path drawing. The isAllowTimerAfterWay flag arms the auto-advance timer in Update.
+	/// Restarts path drawing. Once the paths are shown, WayPlay arms the auto-advance timer in Update.
 	/// </summary>
 	void Way()
 	{
@@ -520,7 +518,6 @@ public class MainMenuController:MonoBehaviour
 			ieWayPlay = WayPlay();
 			if (ieWayPlay != null)
 				StartCoroutine(ieWayPlay);
-			isAllowTimerAfterWay = true;
 		}
 		catch (Exception)
 		{
@@ -552,6 +549,7 @@ public class MainMenuController:MonoBehaviour
 				}
 			}
 		}
+		isAllowTimerAfterWay = true;
 	}
 
 	void HideWay()

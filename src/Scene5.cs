@@ -70,7 +70,7 @@ public class Scene5 : MonoBehaviour
         System.Random rnd = new System.Random();
 
         //randomize order of things configuration
-        var ts = (from n in Enumerable.Range(0, list_Scene5_PodnosParams.Count - 1)
+        var ts = (from n in Enumerable.Range(0, list_Scene5_PodnosParams.Count)
                   orderby rnd.Next()
                   select n).ToArray();
 
@@ -298,11 +298,11 @@ public class Scene5 : MonoBehaviour
                 // A zero-direction ray returns the collider under the tap point.
                 var hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
                 if (hit.collider != null)
-                    if (hit.collider.GetComponent<Scene5_Door>())
+                    if (hit.collider.GetComponent<Scene5_Door>() == list_doorsQueue[doorsPassed])
                     {
                         hit.collider.GetComponent<Scene5_Door>().Action(pepaController);
-                        // Cleared after the first door hit, so later taps in the same wait are
-                        // ignored.
+                        // Only the door the family stands at reacts. Cleared after it is hit, so later
+                        // taps in the same wait are ignored.
                         gameGoing = false;
                     }
             }

@@ -215,6 +215,8 @@ public class Scene7: DragGame {
     /// </summary>
     private IEnumerator SmallGame (PlayerController _PlayerController, string _wayAway) {
         currentActivePlayer = _PlayerController;
+        // The clothes rack keeps only what the new active character can wear.
+        ScrollBase.instance.GenderSort();
         busy = true;
         _PlayerController.Walk("WayPoint_1");
 

@@ -52,7 +52,7 @@ public class Scene8: MonoBehaviour {
         mamaController = GameObject.Find("Hippo_mama").GetComponent<PlayerController>();
         papaController = GameObject.Find("Hippo_papa").GetComponent<PlayerController>();
         podnos = FindObjectOfType<Scene8_Podnos>();
-        // These static events are subscribed here and never removed in this class.
+        // These static events are subscribed here and removed in OnDestroy.
         Scene8_Podnos.OnPodnosFull += PodnosFull;
         Scene8_Podnos.OnPodnosTaskCompleted += Scene8_Podnos_OnPodnosTaskCompleted;
         Scene8_Podnos.OnPodnosFoodPlaced_CorrectFood += Scene8_Podnos_OnPodnosFoodPlaced_CorrectFood;
@@ -61,6 +61,13 @@ public class Scene8: MonoBehaviour {
         Telega = GameObject.Find("Telega_").GetComponent<Animator>();
         Telega.enabled = false;
 
+    }
+
+    void OnDestroy() {
+        Scene8_Podnos.OnPodnosFull -= PodnosFull;
+        Scene8_Podnos.OnPodnosTaskCompleted -= Scene8_Podnos_OnPodnosTaskCompleted;
+        Scene8_Podnos.OnPodnosFoodPlaced_CorrectFood -= Scene8_Podnos_OnPodnosFoodPlaced_CorrectFood;
+        Scene8_Podnos.OnPodnosFoodPlaced_WrongFood -= Scene8_Podnos_OnPodnosFoodPlaced_WrongFood;
     }
 
     void Scene8_Podnos_OnPodnosFoodPlaced_WrongFood() {
@@ -325,13 +332,13 @@ public class Scene8: MonoBehaviour {
         while(true) {
 
             // After a random wait of 5 to 11 s, George puts the nearest free dish on the tray, but
-            // only if the state is still inGame after the wait.
+            // only if the state is still inGame after the wait and a free dish is left.
             if (game && currentGameState == Scene8_GameState.inGame) {
                 yield return new WaitForSeconds(UnityEngine.Random.Range(5, 12));
 
                 //Выбор подходящей
                 if (currentGameState == Scene8_GameState.inGame) {
-                    Scene8_Food target = list_AllFoodOnScene[0];
+                    Scene8_Food target = null;
                     float temp = 99999;
 
                     foreach (var item in list_AllFoodOnScene) {
@@ -343,6 +350,7 @@ public class Scene8: MonoBehaviour {
                             }
                         }
                     }
+                    if (!target) continue;
 
                     _PlayerController.animPlayer.Play("joy");
                     StartCoroutine(StaticParams.Say(pepaController, new string[2] { "hp-59", "hp-60" }, true));

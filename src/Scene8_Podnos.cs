@@ -229,9 +229,9 @@ public class Scene8_Podnos : MonoBehaviour {
             if (item.currentFood == _food) {
                 RemoveGottenFood(_food);
                 StopCoroutine(item.mover);
-                // Food with no defaultPosition flies to the trash point instead.
-                item.mover = IEPlaceFood(item.currentFood, item.currentFood.defaultPosition ? item.currentFood.defaultPosition : trashPoint, _food.defaulsSortingLayer);
-                StartCoroutine(item.mover);
+                // Food with no defaultPosition flies to the trash point instead. The homeward move is
+                // not kept as the slot's mover, so stopping that slot's movers cannot freeze it.
+                StartCoroutine(IEPlaceFood(item.currentFood, item.currentFood.defaultPosition ? item.currentFood.defaultPosition : trashPoint, _food.defaulsSortingLayer));
 
                 item.currentFood.currentState = FoodState.none;
                 item.currentFood = null;

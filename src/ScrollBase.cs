@@ -279,7 +279,6 @@ public class ScrollBase : MonoBehaviour {
                         dragTimer = 0.0f;
                         bIsDragNow = false;
                         bIsSelectDone = true;
-                        Debug.Log (currentChoice.name);
                     }
                 } else {
                     dragTimer = 0.0f;

@@ -42,7 +42,6 @@ public class LinksAndPluginsTests
         Assert.Equal(new[] { "log Listener down (-1.50, 0.50)", "log Listener up (-1.50, 0.50)" },
             trace.Where(l => l.StartsWith("log Listener")));
         Kit.Tap("Exit");
-        EngineHost.Step();
         Assert.Equal("MainMenu", EngineHost.ActiveScene);
     }
 

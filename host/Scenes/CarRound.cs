@@ -27,6 +27,8 @@ public static class CarRoundScene
         foreach (var n in new[] { "ButtonPurple", "ButtonRoof", "ButtonWindow" }) Kit.Button(n, canvas);
 
         var road = Kit.Obj("Road").AddComponent<c_Second>();
+        // Inspector values: no mission car and no coins on the road yet.
+        road.pos_Mission_car = road.pos_Mission_car2 = road.pos_coints = c_Second.me_positionPlayer.notUse;
         road.pos_top = Lane("pos_top", 0, 0);
         road.pos_center = Lane("pos_center", 0, 1);
         road.pos_down = Lane("pos_down", 0, 2);

@@ -26,23 +26,20 @@ public class InputDriver : MonoBehaviour
     void Update() { InputManager.Instance.Process(); }
 }
 
-/// <summary>host-only: prints each touch it gets; on a touch down it takes the focus until the touch ends,
-/// so it gets the rest of the touch wherever it lands.</summary>
+/// <summary>host-only: prints the touches it gets through the raycast.</summary>
 public class TouchListener : InputBase
 {
+    public override bool IsFocused() { return false; }
+
     public override bool OnTouchDown(Vector2 worldPoint)
     {
         Debug.Log("Listener down " + worldPoint);
-        focused = true;
-        InputManager.Instance.SetFocus(this);
         return true;
     }
 
     public override bool OnTouchUp(Vector2 worldPoint)
     {
         Debug.Log("Listener up " + worldPoint);
-        focused = false;
-        InputManager.Instance.RemoveFocus(this);
         return true;
     }
 

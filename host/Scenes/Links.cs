@@ -10,7 +10,6 @@ public static class LinksScene
     [Scene("Links")]
     public static void Build()
     {
-        Kit.Camera();
         // Inspector values come before OnEnable, so the links are set up inactive and enabled after.
         var links = new[] { Link("StaticLink", true, -2), Link("PromoLink", false, 2) };
         foreach (var link in links) link.SetActive(true);

@@ -6,8 +6,9 @@ public static class Scene1Scene
     [Scene("Scene1")]
     public static void Build()
     {
-        Kit.Camera().gameObject.AddComponent<Scene1>();
+        // First, so its Start loads the voice clips before the scene script talks.
         Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
+        Kit.Camera().gameObject.AddComponent<Scene1>();
         Kit.GameButtons();
 
         var plane = Kit.Sprite("Plane", null, -4, 2, 3, 1);

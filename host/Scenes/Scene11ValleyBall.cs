@@ -102,6 +102,11 @@ public static class Scene11ValleyBallScene
         menuInterface.ExitPanel.Text = exit.AddComponent<UnityEngine.UI.Text>();
         exit.SetActive(true);
         menu.Interface = menuInterface;
+        // The menu's music player (MenuController's easy start): its own source and one on its first child.
+        var melody = Kit.Obj("Melody");
+        melody.AddComponent<AudioSource>();
+        Kit.Obj("MelodyLayer", melody).AddComponent<AudioSource>();
+        melody.AddComponent<C_MelodyController>();
 
         game.SetActive(true);
     }

@@ -3,29 +3,26 @@ using UnityEngine;
 /// <summary>Level 1 ending: the taxi with the family drives to its waypoint, the camera follows car2.</summary>
 public static class Scene1_EndScene
 {
-    [Assets]
-    public static void Sounds() { Kit.Clips("Sounds/English", 1.5f, "hp-2"); }
-
     [Scene("Scene1_End")]
     public static void Build()
     {
-        var cam = Kit.Camera(5, -2, 0).gameObject;
-        cam.AddComponent<CameraController>();
-        var end = cam.AddComponent<Scene1_End>();
+        // First, so its Start loads the voice clips before the scene script talks.
         Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        Kit.GameButtons();
-
-        Kit.Obj("LookAtPoint", null, -2, 0);
-        Kit.Obj("WayPointTaxi1", null, 2, -1);
+        // The family first: Scene1_End's Awake seats them through their Animators.
         var car = Kit.Obj("car2", null, -6, -1);
-        var blueCar = Kit.Sprite("blue car", car, -6, -1, 3, 1.5f);
-        Kit.Anim(blueCar, ("car_drive", 0, null));
-        blueCar.AddComponent<AudioSource>();
-        end.car = car.transform;
-
         Kit.Character("Pepa", PlayerType.pEpa, -6.5f, -1, car);
         Kit.Character("George", PlayerType.george, -6, -1, car);
         Kit.Character("Hippo_mama", PlayerType.mama, -5.5f, -1, car);
         Kit.Character("Hippo_papa", PlayerType.pApa, -5, -1, car);
+        var blueCar = Kit.Sprite("blue car", car, -6, -1, 3, 1.5f);
+        Kit.Anim(blueCar, ("car_drive", 0, null));
+        blueCar.AddComponent<AudioSource>();
+        Kit.Obj("LookAtPoint", null, -2, 0);
+        Kit.Obj("WayPointTaxi1", null, 2, -1);
+
+        Kit.GameButtons();
+        var cam = Kit.Camera(5, -2, 0).gameObject;
+        cam.AddComponent<CameraController>();
+        cam.AddComponent<Scene1_End>().car = car.transform;
     }
 }

@@ -6,20 +6,17 @@ public static class Scene2Scene
     /// <summary>The coins on the counter, by name, with their values.</summary>
     public static readonly (string name, int value)[] Coins = { ("Coin1", 1), ("Coin2", 2), ("Coin5", 5), ("Coin10", 10) };
 
+    /// <summary>Resources/Scene2/&lt;coin name&gt;: the fresh coin laid out after each coin that stays in the slot.</summary>
     [Assets]
-    public static void Sounds()
+    public static void Prefabs()
     {
-        Kit.Clips("Sounds/English", 1.5f, "hp-3", "hp-4", "hp-5", "hp-15", "hp-19", "hp-21", "hp-41", "hp-42", "hp-43");
-        // Resources/Scene2/<coin name>: the fresh coin laid out after each coin that stays in the slot.
-        var prefabs = Kit.Obj("Scene2 prefabs");
-        Object.DontDestroyOnLoad(prefabs);
-        prefabs.SetActive(false);
-        foreach (var c in Coins) Resources.Register("Scene2/" + c.name, Coin(c.name, c.value, prefabs, 0));
+        foreach (var c in Coins) Resources.Register("Scene2/" + c.name, Coin(EngineHost.Prefab(c.name), c.value));
     }
 
-    static GameObject Coin(string name, int value, GameObject parent, float x)
+    static GameObject Coin(GameObject coin, int value)
     {
-        var coin = Kit.Sprite(name, parent, x, -3);
+        coin.AddComponent<SpriteRenderer>();
+        coin.AddComponent<BoxCollider2D>();
         var child = coin.AddComponent<DragGame_Child>();
         child.number = 1;
         child.objValue = value;
@@ -30,8 +27,9 @@ public static class Scene2Scene
     [Scene("Scene2")]
     public static void Build()
     {
-        Kit.Camera().gameObject.AddComponent<CameraController>();
+        // First, so its Start loads the voice clips before the scene script talks.
         Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
+        Kit.Camera().gameObject.AddComponent<CameraController>();
         Kit.GameButtons();
         Kit.Character("Pepa", PlayerType.pEpa, -3, -1);
 
@@ -42,7 +40,7 @@ public static class Scene2Scene
         Kit.Anim(deposit, ("TextAnimOK", 0.5f, null));
 
         Kit.Sprite("Slot", null, 0.8f, -0.5f, 2, 1.5f).AddComponent<DragGame_Parent>().number = 1;
-        for (int i = 0; i < Coins.Length; i++) Coin(Coins[i].name, Coins[i].value, null, -2 + i * 1.5f);
+        for (int i = 0; i < Coins.Length; i++) Coin(Kit.Obj(Coins[i].name, null, -2 + i * 1.5f, -3), Coins[i].value);
 
         Kit.Obj("Scene2").AddComponent<Scene2>();
     }

@@ -3,14 +3,12 @@ using UnityEngine;
 /// <summary>Level 2 ending: the car drives off and the family walks away with the bags.</summary>
 public static class Scene2_EndScene
 {
-    [Assets]
-    public static void Sounds() { Kit.Clips("Sounds/English", 1.5f, "hp-7", "hp-8"); }
-
     [Scene("Scene2_End")]
     public static void Build()
     {
-        Kit.Camera().gameObject.AddComponent<Scene2_End>();
+        // First, so its Start loads the voice clips before the scene script talks.
         Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
+        var cam = Kit.Camera().gameObject;
         Kit.GameButtons();
 
         var car = Kit.Obj("car2", null, 0, -1);
@@ -25,5 +23,6 @@ public static class Scene2_EndScene
         Kit.Obj("Way_George", null, -3.5f, -2);
         Kit.Obj("Way_Mama", null, -2.5f, -2);
         Kit.Obj("Way_PApa", null, -2, -2);
+        cam.AddComponent<Scene2_End>();
     }
 }

@@ -3,15 +3,13 @@ using UnityEngine;
 /// <summary>Level 3 opening: the family walks through the living room and the children sit down.</summary>
 public static class Scene3Scene
 {
-    [Assets]
-    public static void Sounds() { Kit.Clips("Sounds/English", 1.5f, "hp-9"); }
-
     /// <summary>The room both Scene3 and Scene4_End play in: furniture and the cat.</summary>
     public static GameObject Room()
     {
+        // First, so its Start loads the voice clips before the scene script talks.
+        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
         var cam = Kit.Camera().gameObject;
         cam.AddComponent<CameraController>();
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
         Kit.GameButtons();
         Kit.Sprite("Cat_mama", null, 5, 0);
         Kit.Sprite("Divan", null, -3, -1, 3, 1);

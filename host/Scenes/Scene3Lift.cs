@@ -7,23 +7,14 @@ public static class Scene3LiftScene
     public static readonly (int floor, string asker, string phrase)[] Rides =
         { (3, "Jiraffe_mama", "m-4"), (5, "Leo_grandpa", "m-5"), (7, "Dog_son", "m-9"), (9, "Cat_daughter", "m-10"), (11, "Pepa", "hp-116") };
 
-    [Assets]
-    public static void Sounds()
-    {
-        Kit.Clips("Sounds/English", 1.5f, "m-4", "m-5", "m-8", "m-9", "m-10", "m-11", "hp-116", "hp-117",
-            "hp-38", "hp-39", "hp-40", "hp-44", "hp-45", "hp-46", "hp-47", "hp-48", "hp-49", "hp-50", "hp-51");
-        Kit.Clips("Sounds/CommonSounds", 1f, "lift_open", "lift_Close");
-        Kit.Clips("Sounds/CommonSounds", 6f, "lift_move");
-    }
-
     [Scene("Scene3Lift")]
     public static void Build()
     {
+        // First, so its Start loads the voice clips before the scene script talks.
+        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
         var cam = Kit.Camera().gameObject;
         Kit.Anim(cam, ("Lift_Camera_Idle", 0, null), ("Lift_Camera_Stop", 1f, null));
         cam.AddComponent<CameraController>();
-        cam.AddComponent<Scene3_LiftGame>();
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
         Kit.GameButtons();
 
         Kit.Anim(Kit.Obj("Lift", null, 0, -1), ("Lift_Idle", 0, null));
@@ -62,5 +53,6 @@ public static class Scene3LiftScene
         Kit.Obj("PointLiftOut", null, -3, -3);
         Kit.Obj("PointLiftOut (1)", null, -5, -3);
         Kit.Obj("PointLiftOut (2)", null, -7, -3);
+        cam.AddComponent<Scene3_LiftGame>();
     }
 }

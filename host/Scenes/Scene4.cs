@@ -3,17 +3,12 @@ using UnityEngine;
 /// <summary>Level 3 book jigsaw: two puzzles of six pieces, each shown when the book's clip ends.</summary>
 public static class Scene4Scene
 {
-    [Assets]
-    public static void Sounds()
-    {
-        Kit.Clips("Sounds/English", 1.5f, "hp-10", "hp-11", "hp-12", "hp-13", "hp-14", "hp-16", "hp-17", "hp-18", "hp-20", "f-1");
-    }
-
     [Scene("Scene4")]
     public static void Build()
     {
-        Kit.Camera();
+        // First, so its Start loads the voice clips before the scene script talks.
         Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
+        Kit.Camera();
         Kit.GameButtons();
         Kit.Character("Pepa", PlayerType.pEpa, -7, -3);
         Kit.Character("George", PlayerType.george, 7, -3);

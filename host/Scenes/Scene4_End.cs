@@ -3,15 +3,11 @@ using UnityEngine;
 /// <summary>Level 3, after the jigsaw: the family gets up and boards the lift.</summary>
 public static class Scene4_EndScene
 {
-    [Assets]
-    public static void Sounds() { Kit.Clips("Sounds/English", 1.5f, "hp-22"); }
-
     [Scene("Scene4_End")]
     public static void Build()
     {
         var cam = Scene3Scene.Room();
         Kit.Anim(cam).enabled = false;
-        cam.AddComponent<Scene4_End>();
 
         Kit.Character("Pepa", PlayerType.pEpa, -1, -1.5f);
         Kit.Character("George", PlayerType.george, 0, -1.5f);
@@ -27,5 +23,6 @@ public static class Scene4_EndScene
         Kit.Obj("WayGeorge1", null, 7, -2);
         Kit.Anim(Kit.Sprite("Lift", null, 7, -1, 2, 3), ("Idle", 0, null), ("Open", 1f, null), ("Close", 1f, null));
         Kit.Sprite("Wall", null, 7, 0, 4, 6);
+        cam.AddComponent<Scene4_End>();
     }
 }

@@ -29,7 +29,8 @@ public class DeformerReport : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         var mesh = GetComponent<SpriteDeformerStatic>();
         int centre = mesh.vertices.Length - 1;
-        Debug.Log("centre vertex " + mesh.vertices[centre] + " colour " + mesh.colors[centre]);
+        Color c = mesh.colors[centre];
+        Debug.Log("centre vertex " + mesh.vertices[centre] + " colour " + new Vector3(c.r, c.g, c.b));
     }
 
     void LateUpdate()

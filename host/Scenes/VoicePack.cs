@@ -3,9 +3,9 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 
-/// <summary>The voice-pack loader, which no level holds: the sound controller with the built-in English
-/// voices, and an AssetBundleLoader whose "download" is read from the folder in ASSETBUNDLE_DIR. Unless
-/// that is set, the builder writes the pack there first (in a temp folder), as a server would hold it.</summary>
+/// <summary>The voice-pack loader, which no level holds: the sound controller with the built-in voices, and
+/// an AssetBundleLoader whose "download" is read from the folder in ASSETBUNDLE_DIR. Unless that is set,
+/// the builder writes the pack there first (in a temp folder), as a server would hold it.</summary>
 public static class VoicePackScene
 {
     public static readonly string[] PackClips = { "hp-1", "hp-2", "hp-3" };
@@ -21,8 +21,6 @@ public static class VoicePackScene
                 PackClips.Select(n => n + " 2"));
             Environment.SetEnvironmentVariable("ASSETBUNDLE_DIR", dir);
         }
-        Kit.Clips("Sounds/English", 1.5f, "hp-10", "hp-11");
-        Kit.Camera();
         Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
         Kit.Obj("AssetBundleLoader").AddComponent<AssetBundleLoader>();
         Kit.Obj("VoiceReport").AddComponent<VoicePackReport>();
@@ -32,7 +30,7 @@ public static class VoicePackScene
 /// <summary>host-only: prints the voice clip list at the start and once the loader has removed itself.</summary>
 public class VoicePackReport : MonoBehaviour
 {
-    void Start() { Print("voice clips at start"); }
+    void Start() { Debug.Log("voice clips at start: " + SoundEffectsController.list_sound_effects.Count); }
 
     void Update()
     {

@@ -1,5 +1,5 @@
-// Stand-in for Unity's Camera and Screen; not the real UnityEngine. Cameras are orthographic and look
-// down +z without rotation; the screen is 1280x720 pixels.
+// Stand-in for Unity's Camera and Screen; not the real UnityEngine. Only orthographic projection is
+// modelled (the flag is kept, not used): cameras look down +z without rotation; the screen is 1280x720 pixels.
 namespace UnityEngine
 {
 	public static class Screen
@@ -17,6 +17,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
+		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		// The enabled camera on an object tagged "MainCamera", else the first enabled camera.

@@ -5,6 +5,15 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
+
+		/// <summary>The scene's top objects, inactive ones too; not those kept by DontDestroyOnLoad.</summary>
+		public GameObject[] GetRootGameObjects()
+		{
+			var roots = new System.Collections.Generic.List<GameObject>();
+			foreach (var go in EngineHost.objects)
+				if (go.transform.parent == null && !go.keep && !go.asset && !go.destroyed) roots.Add(go);
+			return roots.ToArray();
+		}
 	}
 
 	public static class SceneManager

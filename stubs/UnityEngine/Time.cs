@@ -13,5 +13,8 @@ namespace UnityEngine
 		public static float time { get { return (float)now; } }
 
 		public static float timeScale { get; set; } = 1f;
+
+		/// <summary>Frames run since the start (of the run).</summary>
+		public static int frameCount { get { return EngineHost.frame; } }
 	}
 }

@@ -1,0 +1,89 @@
+using UnityEngine;
+
+/// <summary>Level 7: the dressing game. Each of the family in turn walks in and thinks of two clothes; the
+/// player taps them on the endless rack below, which scrolls on by itself and shows only what the one in turn
+/// can wear. The outfit is saved for the next scenes.</summary>
+public static class Scene7Scene
+{
+    /// <summary>The family, in Scene7's turn order, and the clothes made for each: a head, body and leg piece.</summary>
+    public static readonly (string name, PlayerType type, string away, string[] clothes)[] Family =
+    {
+        ("Pepa", PlayerType.pEpa, "AwayPoint_pepa", new[] { "Hat_Pepa", "Dress_Pepa", "Boots_Pepa" }),
+        ("George", PlayerType.george, "AwayPoint_george", new[] { "Cap_George", "Shirt_George", "Boots_George" }),
+        ("Hippo_mama", PlayerType.mama, "AwayPoint_mama", new[] { "Hat_Mama", "Dress_Mama", "Shoes_Mama" }),
+        ("Hippo_papa", PlayerType.pApa, "AwayPoint_papa", new[] { "Hat_Papa", "Shirt_Papa", "Shoes_Papa" }),
+    };
+
+    /// <summary>Resources/Scene7/&lt;name&gt;: the clothes as the next scenes put them back on.</summary>
+    [Assets]
+    public static void Clothes()
+    {
+        foreach (var member in Family)
+            for (int part = 0; part < 3; part++)
+            {
+                var cloth = EngineHost.Prefab(member.clothes[part]);
+                cloth.AddComponent<SpriteRenderer>();
+                cloth.AddComponent<Entity>().currentPart = (EntityPart)part;
+                Resources.Register("Scene7/" + member.clothes[part], cloth);
+            }
+    }
+
+    [Scene("Scene7")]
+    public static void Build()
+    {
+        Kit.Camera();
+        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
+        Kit.GameButtons();
+
+        // The family waits off to the left; each walks to WayPoint_1 for its turn, then to its away point.
+        Kit.Obj("WayPoint_1", null, -2, -0.5f);
+        for (int i = 0; i < Family.Length; i++)
+        {
+            var pc = Kit.Character(Family[i].name, Family[i].type, -10 - 1.5f * i, -0.5f);
+            pc.gameObject.AddComponent<EntityPlayer>();
+            pc.gameObject.AddComponent<DragGame_Parent>();
+            Kit.Obj(Family[i].away, null, 2 + 1.5f * i, -0.5f);
+            Kit.Obj(Family[i].away + " (1)", null, 2.5f + 1.5f * i, -0.5f);
+        }
+
+        // The thought cloud over the one in turn: its opening clip shows the wanted clothes, its closing clip hides it.
+        var cloud = Kit.Obj("cloud1_ctrlr_", null, -2, 3);
+        Kit.Obj("CloudEntityPos", cloud, -2, 3);
+        Kit.Anim(cloud, ("cloud_start", 0.5f, "Scene7_CloudOpened"), ("cloud_finish", 0.5f, "Scene7_CloudFinish"));
+        cloud.AddComponent<OnAnimatorEvents>();
+        cloud.AddComponent<CloudAnimatorController>();
+        cloud.SetActive(false);
+
+        // The rack: a row of places between the two borders, each holding one piece of clothing.
+        Kit.Obj("BorderPosLeft", null, -10, -4);
+        Kit.Obj("BorderPosRight", null, 10, -4);
+        var rack = Kit.Obj("ScrollBase", null, 0, -4);
+        int n = 0;
+        foreach (var member in Family)
+            for (int part = 0; part < 3; part++, n++)
+            {
+                var place = Kit.Obj("Place_" + n, rack, -8, -4);
+                place.AddComponent<SmoothScroll>();
+                var cloth = Kit.Sprite(member.clothes[part], place, -8, -4);
+                Kit.Anim(Kit.Obj("EntityBloom", cloth, -8, -4));
+                cloth.AddComponent<DragGame_Child>();
+                var entity = cloth.AddComponent<Entity>();
+                entity.currentPart = (EntityPart)part;
+                entity.forPepa = member.type == PlayerType.pEpa;
+                entity.forGeorge = member.type == PlayerType.george;
+                entity.forMama = member.type == PlayerType.mama;
+                entity.forPApa = member.type == PlayerType.pApa;
+            }
+        rack.AddComponent<ScrollBase>().distanceBetween = 1.5f;
+
+        Kit.Obj("EntityController").AddComponent<EntityController>();
+        Kit.Obj("Scene7").AddComponent<Scene7>();
+    }
+}
+
+/// <summary>Host-only: plays the part of the cloud's animator controller, which starts again from its
+/// opening state each time the cloud is shown, as Unity's Animator does on enable.</summary>
+public class CloudAnimatorController : MonoBehaviour
+{
+    void OnEnable() { GetComponent<Animator>().Play("cloud_start", 0, 0f); }
+}

@@ -1,0 +1,180 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Levels 5 to 9: the corridor doors and cart, the dressing game with its clothes rack, the
+/// cafeteria tray, and the outfit carried from Scene7 to Scene9.</summary>
+public class Levels59Tests
+{
+    static bool Sound(IEnumerable<string> lines, params string[] clips) => lines.Any(l => clips.Any(c => l == "sound " + c));
+
+    static void Tap(Component c) => Kit.TapAt(Kit.ScreenOf(c.gameObject));
+
+    static void NoException(List<string> trace) => Assert.DoesNotContain(trace, l => l.StartsWith("exception"));
+
+    // ---- Scene5 -------------------------------------------------------------------------------------------
+
+    /// <summary>The placed doors in the order the family meets them (the others were moved far left).</summary>
+    static Scene5_Door[] Corridor() =>
+        Object.FindObjectsOfType<Scene5_Door>().Where(d => d.transform.position.x > 0).OrderBy(d => d.transform.position.x).ToArray();
+
+    static void WalkTo(Scene5_Door door)
+    {
+        var pepa = GameObject.Find("Pepa").transform;
+        Assert.True(EngineHost.RunUntil(() => pepa.position.x >= door.transform.position.x, 60));
+        EngineHost.Run(0.2f);
+    }
+
+    [Fact]
+    public void Scene5_EachDoorTappedAndItsThingPicked_EndsInThePhoto()
+    {
+        var trace = Play.Fresh("Scene5");
+        EngineHost.Step();
+        bool wrongDone = false;
+        foreach (var door in Corridor())
+        {
+            WalkTo(door);
+            Tap(door);
+            Assert.Contains("log Clicked On Door " + door.thisDoorType, trace);
+            if (door.thisDoorType == DoorType.hippo || door.thisDoorType == DoorType.reserved) continue;
+
+            // Pig names the wanted thing; a wrong thing gets Pepa's "no", the right one flies to the door.
+            int asked = trace.Count(l => l == "sound m-23");
+            Assert.True(EngineHost.RunUntil(() => trace.Count(l => l == "sound m-23") > asked, 30));
+            if (!wrongDone)
+            {
+                Kit.Tap(Scene5Scene.Things.First(t => t.name != door.myWantedThing.thingName).name);
+                Assert.True(EngineHost.RunUntil(() => Sound(trace, "hp-16", "hp-17", "hp-18"), 10));
+                wrongDone = true;
+            }
+            int picked = trace.Count(l => l == "log CORRECT CHOICE");
+            Kit.Tap(door.myWantedThing.thingName);
+            Assert.Equal(picked + 1, trace.Count(l => l == "log CORRECT CHOICE"));
+        }
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "MainMenu", 60));
+        Assert.Equal(1, PlayerPrefs.GetInt("Scene5_passed"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Scene6"));
+        NoException(trace);
+    }
+
+    [Fact]
+    public void Scene5_OnlyTheDoorReachedAnswersATap()
+    {
+        var trace = Play.Fresh("Scene5");
+        EngineHost.Step();
+        var doors = Corridor();
+        WalkTo(doors[0]);
+        Tap(doors[1]);
+        Assert.DoesNotContain(trace, l => l.StartsWith("log Clicked On Door"));
+        Tap(doors[0]);
+        Assert.Contains("log Clicked On Door " + doors[0].thisDoorType, trace);
+    }
+
+    [Fact]
+    public void Scene5_FiveThingsForFiveDoors_EachIsWantedOnce()
+    {
+        var trace = Play.Fresh("Scene5");
+        Object.FindObjectOfType<Scene5>().list_Scene5_PodnosParams.RemoveAt(5);
+        EngineHost.Step();
+        Assert.Equal(5, Corridor().Select(d => d.myWantedThing).Where(t => t != null).Distinct().Count());
+        NoException(trace);
+    }
+
+    // ---- Scene8 -------------------------------------------------------------------------------------------
+
+    static Scene8 StartScene8()
+    {
+        var scene = Scene8.instance;
+        Assert.True(EngineHost.RunUntil(() => scene.currentGameState == Scene8_GameState.inGame, 30));
+        return scene;
+    }
+
+    static bool Wanted(Scene8_Food f) => Scene8_Podnos.instance.list_WantedFood.Any(w => w.currentWantedFood_Source.name == f.name);
+
+    /// <summary>The free dish on a table nearest Pepa that is (or is not) one of the menu's dishes still missing.</summary>
+    static Scene8_Food FreeDish(bool wanted)
+    {
+        var missing = Scene8_Podnos.instance.list_WantedFood.Where(w => !w.isCollected).Select(w => w.currentWantedFood_Source.name);
+        float pepa = GameObject.Find("Peppa").transform.position.x;
+        return Object.FindObjectsOfType<Scene8_Food>()
+            .Where(f => f.currentState == FoodState.none && f.GetComponent<BoxCollider2D>().enabled && missing.Contains(f.name) == wanted)
+            .OrderBy(f => Mathf.Abs(f.transform.position.x - pepa)).FirstOrDefault();
+    }
+
+    /// <summary>Opens the tray's board, sends back the given dishes and closes it.</summary>
+    static void Board(IEnumerable<Scene8_Food> remove)
+    {
+        Kit.Tap("Podnos");
+        foreach (var f in remove.ToArray()) Tap(f);
+        Kit.Tap("Close");
+    }
+
+    [Fact]
+    public void Scene8_SixMenuDishesOnTheTray_WrongOneSentBack_EndsInThePhoto()
+    {
+        var trace = Play.Fresh("Scene8");
+        StartScene8();
+        var junk = FreeDish(false);
+        Tap(junk);
+        Assert.True(EngineHost.RunUntil(() => Sound(trace, "hp-17", "hp-18", "hp-38", "hp-39", "hp-40"), 10));
+        Board(new[] { junk });
+        Assert.Equal(FoodState.none, junk.currentState);
+        var slots = Scene8_Podnos.instance.list_PodnosFoodPlace;
+        Assert.True(EngineHost.RunUntil(() =>
+        {
+            // George's help may put a wrong dish on the tray: it is sent back before going on.
+            var wrong = slots.Where(s => s.currentFood && !Wanted(s.currentFood)).Select(s => s.currentFood);
+            if (wrong.Any()) Board(wrong);
+            else if (FreeDish(true) is Scene8_Food dish) Tap(dish);
+            EngineHost.Run(0.5f);
+            return EngineHost.ActiveScene == "MainMenu";
+        }, 240));
+        Assert.True(Sound(trace, "hp-62"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Scene8_passed"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Scene9"));
+        NoException(trace);
+    }
+
+    [Fact]
+    public void Scene8_DishRemovedThenBoardClosed_StillGetsHome()
+    {
+        var trace = Play.Fresh("Scene8");
+        StartScene8();
+        var dish = FreeDish(true);
+        Tap(dish);
+        EngineHost.Run(0.5f);
+        Board(new[] { dish });
+        Assert.True(EngineHost.RunUntil(() => Vector2.Distance(dish.transform.position, dish.defaultPosition.position) < 0.05f, 5));
+        NoException(trace);
+    }
+
+    [Fact]
+    public void Scene8_SecondVisit_OldSceneHearsNoTrayEvents()
+    {
+        var trace = Play.Fresh("Scene8");
+        EngineHost.Run(1);
+        EngineHost.LoadScene("Scene8");
+        StartScene8();
+        Tap(FreeDish(true));
+        EngineHost.Run(1);
+        Assert.DoesNotContain(trace, l => l.Contains("couldn't be started"));
+        NoException(trace);
+    }
+
+    [Fact]
+    public void Scene8_NoFreeDish_GeorgePlacesNothing()
+    {
+        var trace = Play.Fresh("Scene8");
+        StartScene8();
+        // Every dish taken (none left on the tables) for longer than George's longest wait.
+        for (int i = 0; i < 400; i++)
+        {
+            foreach (var f in Object.FindObjectsOfType<Scene8_Food>()) f.currentState = FoodState.onTablica;
+            EngineHost.Step();
+        }
+        Assert.False(Sound(trace, "hp-59", "hp-60"));
+        Assert.All(Scene8_Podnos.instance.list_PodnosFoodPlace, s => Assert.Null(s.currentFood));
+        NoException(trace);
+    }
+}
