@@ -2,7 +2,8 @@
 // command-line actions in order and follows scene loads, printing the trace: scene loads, sounds started,
 // Debug.Log lines and URLs opened, then the active scene and the PlayerPrefs that changed.
 //   dotnet run --project host -- [SCENE] [tap NAME | drag NAME NAME | swipe DIR | press NAME | key KEY | wait S]...
-//   options: --seed N (Random seed, default 1), --time S (game seconds run after the last action, default 60)
+//   options: --seed N (Random seed, default 1), --time S (game seconds run after the last action, default 60;
+//   a run stops early once a level's chain is back in the menu and the menu has opened the next scene)
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,9 +33,13 @@ public static class Program
             var trace = Kit.Start(scene, seed, Console.WriteLine);
             EngineHost.Step();
             for (int i = first; i < words.Count;) i += Kit.Act(words.ToArray(), i);
-            // Run on until the time is up, or until a level's chain has come back to the menu.
-            EngineHost.RunUntil(() => !scene.Equals("MainMenu", StringComparison.OrdinalIgnoreCase)
-                && trace.Skip(1).Any(l => l.Equals("load MainMenu", StringComparison.OrdinalIgnoreCase)), time);
+            // Run on until the time is up, or until a level's chain has come back to the menu and the
+            // menu has opened the next scene.
+            EngineHost.RunUntil(() =>
+            {
+                int menu = trace.FindIndex(1, l => l == "load MainMenu");
+                return menu > 0 && trace.Skip(menu + 1).Any(l => l.StartsWith("load "));
+            }, time);
         }
         catch (Exception e)
         {

@@ -23,7 +23,7 @@ public static class Sounds
     public static void Register()
     {
         foreach (var language in Languages)
-            foreach (var name in Voice()) Kit.Clips("Sounds/" + language, 2f, name);
+            foreach (var name in Voice()) Kit.Clips("Sounds/" + language, 1.5f, name);
         Kit.Clips("Sounds/CommonSounds", 1f, Common);
         Kit.Clips("Sounds/music", 30f, "music1", "music2");
     }

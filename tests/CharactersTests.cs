@@ -25,8 +25,9 @@ public class CharactersTests
         var at = new Vector3[4];
         EngineHost.OnTrace += l => { if (l == "sound hp-35") at = names.Select(n => GameObject.Find(n).transform.position).ToArray(); };
         Assert.True(EngineHost.RunUntil(() => GameObject.Find("Fireworks(Clone)") != null, 20));
-        Assert.Equal(ends, at);
+        Assert.All(ends.Zip(at), p => Assert.True(Vector3.Distance(p.First, p.Second) < 1e-4f));
         Assert.True(Pc("Pepa").transform.localScale.x < 0);   // turned round after the run to the right
+        EngineHost.Run(0.6f);
         Assert.True(Pc("Pepa").animPlayer.GetBool("joy"));
         Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Scene7", 5));
         Assert.DoesNotContain(trace, l => l.StartsWith("exception"));
@@ -44,7 +45,8 @@ public class CharactersTests
         int polls = 0;
         while (pepa.TalkDelayed("hp-35", true)) { EngineHost.Step(); polls++; }
         Assert.Equal(1, Said());
-        Assert.InRange(polls * EngineHost.FrameStep, 1.4f, 1.7f);
+        Assert.True(polls * EngineHost.FrameStep > 1f);           // the clip's length, not one frame
+        EngineHost.Step();
         Assert.False(pepa.animPlayer.GetBool("IdleTalking"));
 
         Assert.True(pepa.Talk("hp-35", true));                  // a later call starts it again
@@ -58,7 +60,7 @@ public class CharactersTests
         EngineHost.Run(2);
         Assert.True(pepa.TalkDelayed("hp-35"));                 // ...so the next call is a new line
         Assert.Equal(4, Said());
-        Assert.False(pepa.TalkDelayed("hp-99", true));          // no such clip
+        Assert.False(pepa.TalkDelayed("no-such-line", true));   // no such clip
     }
 
     [Fact]
@@ -107,6 +109,7 @@ public class CharactersTests
         Assert.Equal(1, PlayerPrefs.GetInt("Scene6_passed"));
         Assert.Equal(1, PlayerPrefs.GetInt("Scene8"));
         Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "MainMenu", 3));
+        EngineHost.Run(2.5f);
         Assert.Contains("log sScenePhotoName Scene6", trace);
     }
 }

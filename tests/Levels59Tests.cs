@@ -81,6 +81,94 @@ public class Levels59Tests
         NoException(trace);
     }
 
+    // ---- Scene7 and the outfit --------------------------------------------------------------------------
+
+    /// <summary>Plays Scene7's four turns by tapping each one's two wanted clothes (first a wrong one, once);
+    /// returns what each of the family wears.</summary>
+    static Dictionary<string, string[]> Dress(List<string> trace)
+    {
+        var scene = Scene7.instance;
+        var outfit = new Dictionary<string, string[]>();
+        foreach (var member in Scene7Scene.Family)
+        {
+            var player = GameObject.Find(member.name).GetComponent<EntityPlayer>();
+            Assert.True(EngineHost.RunUntil(() => scene.game && scene.currentActivePlayer.gameObject == player.gameObject, 60));
+            var wanted = player.list_MyWantedEntities.ToArray();
+            Assert.Equal(2, wanted.Length);
+            if (outfit.Count == 0)
+            {
+                Tap(Object.FindObjectsOfType<Entity>().First(e => !wanted.Contains(e)));
+                Assert.True(EngineHost.RunUntil(() => Sound(trace, "hp-38", "hp-39", "hp-40", "hp-48", "hp-49", "hp-50", "hp-51"), 5));
+            }
+            foreach (var e in wanted) Tap(e);
+            Assert.True(EngineHost.RunUntil(() => !scene.game, 5));
+            Assert.All(wanted, e => Assert.Equal(player.transform, e.transform.parent));
+            outfit[member.name] = wanted.Select(e => e.name).OrderBy(n => n).ToArray();
+        }
+        return outfit;
+    }
+
+    static string[] Worn(string member) =>
+        GameObject.Find(member).GetComponentsInChildren<Entity>().Select(e => e.name.Replace("(Clone)", "")).OrderBy(n => n).ToArray();
+
+    [Fact]
+    public void Scene7_EachOfTheFamilyGetsTheClothesThoughtOf_EndsInThePhoto()
+    {
+        var trace = Play.Fresh("Scene7");
+        Dress(trace);
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "MainMenu", 60));
+        Assert.True(Sound(trace, "hp-54"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Scene6_passed"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Scene8"));
+        NoException(trace);
+    }
+
+    [Fact]
+    public void Scene6ToScene9_OutfitPickedInScene7_IsWornInScene8AndScene9()
+    {
+        var trace = Play.Fresh("Scene6");
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Scene7", 60));
+        var outfit = Dress(trace);
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "MainMenu", 60));
+
+        // Scene8: Papa pushes the cart, so his leg piece stays off.
+        EngineHost.LoadScene("Scene8");
+        EngineHost.Step();
+        foreach (var member in outfit.Keys)
+            Assert.Equal(outfit[member].Where(n => member != "Hippo_papa" || Resources.Load<GameObject>("Scene7/" + n).GetComponent<Entity>().currentPart != EntityPart.Leg),
+                Worn(member == "Pepa" ? "Peppa" : member));
+        EngineHost.LoadScene("Scene9");
+        EngineHost.Step();
+        foreach (var member in outfit.Keys) Assert.Equal(outfit[member], Worn(member));
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Scene10", 60));
+        NoException(trace);
+    }
+
+    [Fact]
+    public void Scene7_RackKeepsOnlyTheClothesOfTheOneInTurn()
+    {
+        Play.Fresh("Scene7");
+        Assert.True(EngineHost.RunUntil(() => Scene7.instance.currentActivePlayer != null, 30));
+        Assert.All(Object.FindObjectsOfType<SmoothScroll>(), s => Assert.Equal(s.GetComponentInChildren<Entity>(true).forPepa, s.isNeedScroll));
+    }
+
+    [Fact]
+    public void Scene7_RackHeldWithoutSidewaysMove_StopsWithoutError()
+    {
+        var trace = Play.Fresh("Scene7");
+        EngineHost.Run(0.5f);
+        // Over a second of a finger moving only up and down ends the drag.
+        var at = new Vector3(640, 600, 0);
+        for (int i = 0; i < 45; i++)
+        {
+            EngineHost.Pointer(at + new Vector3(0, i % 2, 0), true);
+            EngineHost.Step();
+        }
+        EngineHost.Pointer(at, false);
+        EngineHost.Step();
+        NoException(trace);
+    }
+
     // ---- Scene8 -------------------------------------------------------------------------------------------
 
     static Scene8 StartScene8()

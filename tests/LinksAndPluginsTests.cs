@@ -51,6 +51,8 @@ public class LinksAndPluginsTests
         Play.Fresh("VoicePack");
         EngineHost.Run(1);
         Assert.Null(GameObject.Find("AssetBundleLoader"));
-        Assert.Equal(VoicePackScene.PackClips, SoundEffectsController.list_sound_effects.Select(c => c.name));
+        Assert.Equal(VoicePackScene.PackClips, SoundEffectsController.list_sound_effects.Select(c => c.name).ToArray());
+        // The list is static and outlives the engine reset: later tests start from the built-in voices.
+        SoundEffectsController.list_sound_effects.Clear();
     }
 }

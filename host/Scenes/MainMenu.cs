@@ -49,7 +49,8 @@ public static class MainMenuScene
         Kit.Obj("Way_George", page, -1, -2);
         Kit.Obj("Way_mama", page, 1, -2);
         Kit.Obj("Way_papa", page, 2, -2);
-        Kit.Character("Pepa", PlayerType.pEpa);
+        // Pepa's finale clip ends with the animation event that takes the family photo.
+        Kit.Anim(Kit.Character("Pepa", PlayerType.pEpa).gameObject, ("peppafinal", 3f, "EventPlayerAnimEnded"));
         Kit.Character("George", PlayerType.george);
         Kit.Character("Hippo_mama", PlayerType.mama);
         Kit.Character("Hippo_papa", PlayerType.pApa);

@@ -51,7 +51,7 @@ public static class Scene7Scene
         Kit.Obj("CloudEntityPos", cloud, -2, 3);
         Kit.Anim(cloud, ("cloud_start", 0.5f, "Scene7_CloudOpened"), ("cloud_finish", 0.5f, "Scene7_CloudFinish"));
         cloud.AddComponent<OnAnimatorEvents>();
-        cloud.AddComponent<CloudAnimatorController>();
+        cloud.AddComponent<CloudAnimatorController>();   // host/Scenes/Scene12.cs
         cloud.SetActive(false);
 
         // The rack: a row of places between the two borders, each holding one piece of clothing.
@@ -79,11 +79,4 @@ public static class Scene7Scene
         Kit.Obj("EntityController").AddComponent<EntityController>();
         Kit.Obj("Scene7").AddComponent<Scene7>();
     }
-}
-
-/// <summary>Host-only: plays the part of the cloud's animator controller, which starts again from its
-/// opening state each time the cloud is shown, as Unity's Animator does on enable.</summary>
-public class CloudAnimatorController : MonoBehaviour
-{
-    void OnEnable() { GetComponent<Animator>().Play("cloud_start", 0, 0f); }
 }
