@@ -97,7 +97,7 @@ public class Levels59Tests
             Assert.Equal(2, wanted.Length);
             if (outfit.Count == 0)
             {
-                Tap(Object.FindObjectsOfType<Entity>().First(e => !wanted.Contains(e)));
+                Tap(Object.FindObjectsOfType<SmoothScroll>().Select(r => r.GetComponentInChildren<Entity>()).First(e => !wanted.Contains(e)));
                 Assert.True(EngineHost.RunUntil(() => Sound(trace, "hp-38", "hp-39", "hp-40", "hp-48", "hp-49", "hp-50", "hp-51"), 5));
             }
             foreach (var e in wanted) Tap(e);
