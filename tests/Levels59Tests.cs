@@ -59,25 +59,18 @@ public class Levels59Tests
     }
 
     [Fact]
-    public void Scene5_OnlyTheDoorReachedAnswersATap()
+    public void Scene5_FiveThingsForFiveDoors_EachWantedOnce_AndOnlyTheDoorReachedAnswers()
     {
         var trace = Play.Fresh("Scene5");
+        Object.FindObjectOfType<Scene5>().list_Scene5_PodnosParams.RemoveAt(5);
         EngineHost.Step();
         var doors = Corridor();
+        Assert.Equal(5, doors.Select(d => d.myWantedThing).Where(t => t != null).Distinct().Count());
         WalkTo(doors[0]);
         Tap(doors[1]);
         Assert.DoesNotContain(trace, l => l.StartsWith("log Clicked On Door"));
         Tap(doors[0]);
         Assert.Contains("log Clicked On Door " + doors[0].thisDoorType, trace);
-    }
-
-    [Fact]
-    public void Scene5_FiveThingsForFiveDoors_EachIsWantedOnce()
-    {
-        var trace = Play.Fresh("Scene5");
-        Object.FindObjectOfType<Scene5>().list_Scene5_PodnosParams.RemoveAt(5);
-        EngineHost.Step();
-        Assert.Equal(5, Corridor().Select(d => d.myWantedThing).Where(t => t != null).Distinct().Count());
         NoException(trace);
     }
 
@@ -95,18 +88,36 @@ public class Levels59Tests
             Assert.True(EngineHost.RunUntil(() => scene.game && scene.currentActivePlayer.gameObject == player.gameObject, 60));
             var wanted = player.list_MyWantedEntities.ToArray();
             Assert.Equal(2, wanted.Length);
+            // The rack moves on: each piece is tapped once it is in view.
             if (outfit.Count == 0)
             {
-                Tap(Object.FindObjectsOfType<SmoothScroll>().Select(r => r.GetComponentInChildren<Entity>()).First(e => !wanted.Contains(e)));
+                Tap(Object.FindObjectsOfType<SmoothScroll>().Select(r => r.GetComponentInChildren<Entity>()).First(e => !wanted.Contains(e) && InView(e)));
                 Assert.True(EngineHost.RunUntil(() => Sound(trace, "hp-38", "hp-39", "hp-40", "hp-48", "hp-49", "hp-50", "hp-51"), 5));
             }
-            foreach (var e in wanted) Tap(e);
+            foreach (var e in wanted)
+                Assert.True(EngineHost.RunUntil(() =>
+                {
+                    if (InView(e)) Tap(e);
+                    else Fling();
+                    return !e.GetComponent<Collider2D>().enabled;
+                }, 40));
             Assert.True(EngineHost.RunUntil(() => !scene.game, 5));
             Assert.All(wanted, e => Assert.Equal(player.transform, e.transform.parent));
             outfit[member.name] = wanted.Select(e => e.name).OrderBy(n => n).ToArray();
         }
         return outfit;
     }
+
+    /// <summary>Drags the rack to the left (below its pieces), which brings the pieces on from the right.</summary>
+    static void Fling()
+    {
+        var at = Camera.main.WorldToScreenPoint(new Vector3(0, -2.5f, 0));
+        Kit.DragScreen(at, at - new Vector3(200, 0, 0), 30);
+        EngineHost.Run(0.5f);
+    }
+
+    /// <summary>Well in view and on top of any other piece there.</summary>
+    static bool InView(Entity e) => Mathf.Abs(e.transform.position.x) < 7 && Physics2D.Raycast(e.transform.position, Vector2.zero).transform == e.transform;
 
     static string[] Worn(string member) =>
         GameObject.Find(member).GetComponentsInChildren<Entity>().Select(e => e.name.Replace("(Clone)", "")).OrderBy(n => n).ToArray();
@@ -145,15 +156,7 @@ public class Levels59Tests
     }
 
     [Fact]
-    public void Scene7_RackKeepsOnlyTheClothesOfTheOneInTurn()
-    {
-        Play.Fresh("Scene7");
-        Assert.True(EngineHost.RunUntil(() => Scene7.instance.currentActivePlayer != null, 30));
-        Assert.All(Object.FindObjectsOfType<SmoothScroll>(), s => Assert.Equal(s.GetComponentInChildren<Entity>(true).forPepa, s.isNeedScroll));
-    }
-
-    [Fact]
-    public void Scene7_RackHeldWithoutSidewaysMove_StopsWithoutError()
+    public void Scene7_Rack_HeldWithoutSidewaysMoveStopsWithoutError_AndKeepsOnlyTheClothesOfTheOneInTurn()
     {
         var trace = Play.Fresh("Scene7");
         EngineHost.Run(0.5f);
@@ -167,15 +170,16 @@ public class Levels59Tests
         EngineHost.Pointer(at, false);
         EngineHost.Step();
         NoException(trace);
+        Assert.True(EngineHost.RunUntil(() => Scene7.instance.currentActivePlayer != null, 30));
+        Assert.All(Object.FindObjectsOfType<SmoothScroll>(), s => Assert.Equal(s.GetComponentInChildren<Entity>(true).forPepa, s.isNeedScroll));
     }
 
     // ---- Scene8 -------------------------------------------------------------------------------------------
 
-    static Scene8 StartScene8()
+    static void StartScene8()
     {
         var scene = Scene8.instance;
         Assert.True(EngineHost.RunUntil(() => scene.currentGameState == Scene8_GameState.inGame, 30));
-        return scene;
     }
 
     static bool Wanted(Scene8_Food f) => Scene8_Podnos.instance.list_WantedFood.Any(w => w.currentWantedFood_Source.name == f.name);
@@ -225,37 +229,21 @@ public class Levels59Tests
     }
 
     [Fact]
-    public void Scene8_DishRemovedThenBoardClosed_StillGetsHome()
-    {
-        var trace = Play.Fresh("Scene8");
-        StartScene8();
-        var dish = FreeDish(true);
-        Tap(dish);
-        EngineHost.Run(0.5f);
-        Board(new[] { dish });
-        Assert.True(EngineHost.RunUntil(() => Vector2.Distance(dish.transform.position, dish.defaultPosition.position) < 0.05f, 5));
-        NoException(trace);
-    }
-
-    [Fact]
-    public void Scene8_SecondVisit_OldSceneHearsNoTrayEvents()
+    public void Scene8_SecondVisit_RemovedDishGetsHome_OldSceneHearsNoTray_GeorgeTakesNoDishThatIsNotFree()
     {
         var trace = Play.Fresh("Scene8");
         EngineHost.Run(1);
         EngineHost.LoadScene("Scene8");
         StartScene8();
-        Tap(FreeDish(true));
-        EngineHost.Run(1);
+        // A dish put on the tray, sent back from the board and the board closed at once.
+        var dish = FreeDish(true);
+        Tap(dish);
+        EngineHost.Run(0.5f);
+        Board(new[] { dish });
+        Assert.True(EngineHost.RunUntil(() => Vector2.Distance(dish.transform.position, dish.defaultPosition.position) < 0.05f, 5));
         Assert.DoesNotContain(trace, l => l.Contains("couldn't be started"));
-        NoException(trace);
-    }
 
-    [Fact]
-    public void Scene8_NoFreeDish_GeorgePlacesNothing()
-    {
-        var trace = Play.Fresh("Scene8");
-        StartScene8();
-        // Every dish taken (none left on the tables) for longer than George's longest wait.
+        // Every dish taken (none free on the tables) for longer than George's longest wait.
         for (int i = 0; i < 400; i++)
         {
             foreach (var f in Object.FindObjectsOfType<Scene8_Food>()) f.currentState = FoodState.onTablica;

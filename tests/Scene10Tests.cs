@@ -22,10 +22,8 @@ public class Scene10Tests
     {
         Assert.True(EngineHost.RunUntil(() => trace.Contains("sound hp-72"), 200));
         var top = GameObject.Find("PedistalPos_1").transform.position;
-        return FindObjectsOfPlayers().First(p => Vector2.Distance(p.transform.position, top) < 0.01f).name;
+        return Object.FindObjectsOfType<PlayerController>().First(p => Vector2.Distance(p.transform.position, top) < 0.01f).name;
     }
-
-    static PlayerController[] FindObjectsOfPlayers() => Object.FindObjectsOfType<PlayerController>();
 
     [Fact]
     public void SwipeOnTheArrowScoresAndTheWinnerTopsThePodiumBeforeTheMenuPhoto()

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>Level 10: the family's diving contest. Each diver runs up the springboard and falls into the
