@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>Level 5: the hotel corridor. The family walks door to door behind Pig's cart; the player taps

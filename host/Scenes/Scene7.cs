@@ -52,7 +52,7 @@ public static class Scene7Scene
         Kit.Obj("CloudEntityPos", cloud, -2, 3);
         Kit.Anim(cloud, ("cloud_start", 0.5f, "Scene7_CloudOpened"), ("cloud_finish", 0.5f, "Scene7_CloudFinish"));
         cloud.AddComponent<OnAnimatorEvents>();
-        cloud.AddComponent<CloudAnimatorController>();   // host/Scenes/Scene12.cs
+        cloud.AddComponent<CloudAnimatorController>();   // as in Scene12
         cloud.SetActive(false);
 
         // The rack: a row of places between the two borders just off screen, each holding one piece of clothing.
