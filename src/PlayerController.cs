@@ -213,7 +213,6 @@ public class PlayerController : MonoBehaviour
 	public void StopTalking()
 	{
 		SoundEffectsController.StopAll();
-		dict_Talks.Clear();
 		talkHashNow = 0;
 		animPlayer.SetBool("IdleTalking", false);
 	}
