@@ -8,8 +8,6 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal string name;
-		internal float time;
-		internal float stateLength;
 
 		public bool IsName(string name)
 		{
@@ -17,8 +15,6 @@ namespace UnityEngine
 		}
 
 		public int shortNameHash { get { return Animator.StringToHash(name ?? ""); } }
-		public float length { get { return stateLength; } }
-		public float normalizedTime { get { return stateLength > 0f ? time / stateLength : 0f; } }
 	}
 
 	public class Animator : Behaviour
@@ -30,7 +26,6 @@ namespace UnityEngine
 		readonly Dictionary<string, string> endMessages = new Dictionary<string, string>();
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		readonly HashSet<string> triggers = new HashSet<string>();
 
 		string state;
@@ -61,17 +56,14 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			return new AnimatorStateInfo { name = state, time = stateTime, stateLength = Length(state) };
+			return new AnimatorStateInfo { name = state };
 		}
 
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 		public void SetInteger(string name, int value) { ints[name] = value; }
 		public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
-		public void SetFloat(string name, float value) { floats[name] = value; }
-		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
 		public void SetTrigger(string name) { triggers.Add(name); }
-		public void ResetTrigger(string name) { triggers.Remove(name); }
 
 		// Hash of a state or parameter name (FNV-1a; Unity's own hash differs, callers only compare).
 		public static int StringToHash(string name)

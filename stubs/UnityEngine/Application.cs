@@ -9,10 +9,8 @@ namespace UnityEngine
 	{
 		public static void OpenURL(string url) { EngineHost.Emit("url " + url); }
 
-		[Obsolete("Use SceneManager.LoadScene")]
 		public static void LoadLevel(string name) { EngineHost.LoadScene(name); }
 
-		[Obsolete("Use SceneManager.GetActiveScene")]
 		public static string loadedLevelName { get { return EngineHost.ActiveScene; } }
 
 		/// <summary>The language of the user interface culture, by its English name; Unknown if none matches.</summary>

@@ -8,14 +8,11 @@ namespace UnityEngine
 		int clipFrequency;
 
 		public float length { get { return clipFrequency > 0 ? (float)lengthSamples / clipFrequency : 0f; } }
-		public int samples { get { return lengthSamples; } }
-		public int frequency { get { return clipFrequency; } }
-		public int channels { get; private set; }
 
 		// A silent clip named `name`, lengthSamples / frequency seconds long.
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, lengthSamples = lengthSamples, channels = channels, clipFrequency = frequency };
+			return new AudioClip { name = name, lengthSamples = lengthSamples, clipFrequency = frequency };
 		}
 	}
 
@@ -25,13 +22,11 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 		public float time;
 
 		bool playing;
-		float oneShotLeft;
 
-		public bool isPlaying { get { return playing || oneShotLeft > 0f; } }
+		public bool isPlaying { get { return playing; } }
 
 		public void Play()
 		{
@@ -41,24 +36,15 @@ namespace UnityEngine
 			EngineHost.Emit("sound " + clip.name);
 		}
 
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-		{
-			if (clip == null || !enabled || !gameObject.activeInHierarchy) return;
-			oneShotLeft = Mathf.Max(oneShotLeft, clip.length);
-			EngineHost.Emit("sound " + clip.name);
-		}
-
 		public void Stop()
 		{
 			playing = false;
-			oneShotLeft = 0f;
 			time = 0f;
 		}
 
 		void Update()
 		{
 			float dt = Time.deltaTime * pitch;
-			if (oneShotLeft > 0f) oneShotLeft -= dt;
 			if (!playing) return;
 			time += dt;
 			if (clip == null || time < clip.length) return;

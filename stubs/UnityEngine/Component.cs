@@ -40,8 +40,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
-
 		internal static bool IsEnabled(Component c) { return !(c is Behaviour) || ((Behaviour)c).isEnabled; }
 	}
 

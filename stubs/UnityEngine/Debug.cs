@@ -4,10 +4,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { EngineHost.Emit("log " + (message == null ? "Null" : message.ToString())); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogWarning(object message, Object context) { Log(message); }
 		public static void LogError(object message) { Log(message); }
-		public static void LogError(object message, Object context) { Log(message); }
 	}
 }

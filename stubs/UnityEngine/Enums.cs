@@ -4,8 +4,7 @@ namespace UnityEngine
 	// Unity's values for the keys kept here.
 	public enum KeyCode
 	{
-		None = 0, Return = 13, Escape = 27, Space = 32,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		Escape = 27, A = 97, C = 99, F = 102, Q = 113, S = 115, Z = 122
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }

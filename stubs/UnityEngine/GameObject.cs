@@ -23,7 +23,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; private set; }
-		public GameObject gameObject { get { return this; } }
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 

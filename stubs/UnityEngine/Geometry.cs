@@ -62,9 +62,6 @@ namespace UnityEngine
 			m_Distance = -Vector3.Dot(m_Normal, inPoint);
 		}
 
-		public Vector3 normal { get { return m_Normal; } }
-		public float distance { get { return m_Distance; } }
-
 		// As in Unity: false (enter 0) for a parallel ray; false with a negative enter for a plane behind.
 		public bool Raycast(Ray ray, out float enter)
 		{

@@ -8,9 +8,7 @@ namespace UnityEngine
 {
 	public struct Touch
 	{
-		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
 
@@ -43,9 +41,7 @@ namespace UnityEngine
 			else phase = TouchPhase.Stationary;
 			return new Touch
 			{
-				fingerId = 0,
 				position = new Vector2(position.x, position.y),
-				deltaPosition = phase == TouchPhase.Began ? new Vector2(0f, 0f) : delta,
 				phase = phase
 			};
 		}

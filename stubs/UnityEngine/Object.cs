@@ -18,8 +18,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		public int GetInstanceID() { return id; }
-
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return id; }
 		public override bool Equals(object other) { return (other == null || other is Object) && this == other as Object; }
@@ -111,13 +109,6 @@ namespace UnityEngine
 		}
 
 		// ---- instantiation ----
-
-		public static Object Instantiate(Object original) { return Clone(original, null, null); }
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Clone(original, position, rotation);
-		}
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null); }
 

@@ -205,10 +205,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
-
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public static class Physics
@@ -227,7 +224,6 @@ namespace UnityEngine
 				if (d < 0f || d > maxDistance || (hitInfo.collider != null && d >= hitInfo.distance)) continue;
 				hitInfo.collider = b;
 				hitInfo.distance = d;
-				hitInfo.point = ray.GetPoint(d);
 			}
 			return hitInfo.collider != null;
 		}

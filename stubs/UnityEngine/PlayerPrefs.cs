@@ -53,19 +53,12 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, 's', value); }
 
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			KeyValuePair<char, string> v;
 			return Prefs.TryGetValue(key, out v) && v.Key == 'i' ? int.Parse(v.Value, CultureInfo.InvariantCulture) : defaultValue;
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			KeyValuePair<char, string> v;
-			return Prefs.TryGetValue(key, out v) && v.Key == 'f' ? float.Parse(v.Value, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
 		public static string GetString(string key, string defaultValue = "")
@@ -75,11 +68,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-
-		public static void DeleteKey(string key)
-		{
-			if (Prefs.Remove(key)) Save();
-		}
 
 		public static void DeleteAll()
 		{

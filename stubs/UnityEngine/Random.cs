@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Random; not the real UnityEngine. Seeded by EngineHost.Reset so a run repeats.
-using System;
-
 namespace UnityEngine
 {
 	public static class Random
@@ -19,10 +17,8 @@ namespace UnityEngine
 		// Both bounds included.
 		public static float Range(float min, float max) { return min + (max - min) * value; }
 
-		[Obsolete("Use Random.Range instead")]
 		public static int RandomRange(int min, int max) { return Range(min, max); }
 
-		[Obsolete("Use Random.Range instead")]
 		public static float RandomRange(float min, float max) { return Range(min, max); }
 	}
 }

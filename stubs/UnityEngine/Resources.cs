@@ -20,8 +20,6 @@ namespace UnityEngine
 		// Called by EngineHost.Reset.
 		internal static void Clear() { assets.Clear(); }
 
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			string p = Norm(path);
@@ -43,8 +41,6 @@ namespace UnityEngine
 					found.Add(kv.Value);
 			return found.ToArray();
 		}
-
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 
 		public static T[] LoadAll<T>(string path) where T : Object
 		{

@@ -4,8 +4,6 @@ namespace UnityEngine.SceneManagement
 {
 	public struct Scene
 	{
-		public string name { get; internal set; }
-
 		/// <summary>The scene's top objects, inactive ones too; not those kept by DontDestroyOnLoad.</summary>
 		public GameObject[] GetRootGameObjects()
 		{
@@ -20,6 +18,6 @@ namespace UnityEngine.SceneManagement
 	{
 		public static void LoadScene(string sceneName) { EngineHost.LoadScene(sceneName); }
 
-		public static Scene GetActiveScene() { return new Scene { name = EngineHost.ActiveScene }; }
+		public static Scene GetActiveScene() { return new Scene(); }
 	}
 }

@@ -58,8 +58,6 @@ namespace UnityEngine
 		/// <summary>Setting the parent keeps the world position, rotation and scale.</summary>
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
 
-		public void SetParent(Transform p) { SetParent(p, true); }
-
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (ReferenceEquals(p, parentTransform)) return;

@@ -56,14 +56,11 @@ namespace UnityEngine
 	{
 		readonly AssetBundle bundle;
 
-		public string url { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
 
 		WWW(string url)
 		{
-			this.url = url;
 			string dir = Environment.GetEnvironmentVariable("ASSETBUNDLE_DIR") ?? "AssetBundles";
 			string file = Path.Combine(dir, url.Substring(url.LastIndexOf('/') + 1));
 			if (File.Exists(file)) bundle = AssetBundle.Read(file);
