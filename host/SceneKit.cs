@@ -57,9 +57,12 @@ public static class Kit
     }
 
     /// <summary>An object with blank art: a SpriteRenderer and a box collider of w x h world units.</summary>
-    public static GameObject Sprite(string name, GameObject parent = null, float x = 0, float y = 0, float w = 1, float h = 1)
+    public static GameObject Sprite(string name, GameObject parent = null, float x = 0, float y = 0, float w = 1, float h = 1) =>
+        Art(Obj(name, parent, x, y), w, h);
+
+    /// <summary>Blank art on an object (a prefab, say): a SpriteRenderer and a box collider of w x h world units.</summary>
+    public static GameObject Art(GameObject go, float w = 1, float h = 1)
     {
-        var go = Obj(name, parent, x, y);
         go.AddComponent<SpriteRenderer>();
         go.AddComponent<BoxCollider2D>().size = new Vector2(w, h);
         return go;
@@ -116,6 +119,43 @@ public static class Kit
         var pc = go.AddComponent<PlayerController>();
         pc.playerType = type;
         return pc;
+    }
+
+    /// <summary>Family members in a row on y, from x by dx, created in the order named (Pepa's object is
+    /// "Peppa" in Scene8).</summary>
+    public static PlayerController[] Family(float x, float dx, float y, GameObject parent, params string[] names) =>
+        names.Select((n, i) => Character(n, n.StartsWith("Pep") ? PlayerType.pEpa : n == "George" ? PlayerType.george
+            : n == "Hippo_mama" ? PlayerType.mama : PlayerType.pApa, x + i * dx, y, parent)).ToArray();
+
+    /// <summary>What every level holds: the sound controller (first, so its Start loads the voice clips before
+    /// the scene script talks), the main camera and the in-game HUD. Returns the camera's object.</summary>
+    public static GameObject Level(float size = 5, float x = 0, float y = 0)
+    {
+        Obj("SoundEffects").AddComponent<SoundEffectsController>();
+        var cam = Camera(size, x, y).gameObject;
+        GameButtons();
+        return cam;
+    }
+
+    /// <summary>A 3D text (TextMesh with its renderer).</summary>
+    public static GameObject Label(string name, GameObject parent = null, float x = 0, float y = 0)
+    {
+        var go = Obj(name, parent, x, y);
+        go.AddComponent<TextMesh>();
+        go.AddComponent<MeshRenderer>();
+        return go;
+    }
+
+    /// <summary>The customer's thought cloud (Scene7, Scene12), hidden: its opening clip shows the wanted
+    /// thing at CloudEntityPos, its closing clip hides it.</summary>
+    public static void Cloud(float x, float y)
+    {
+        var cloud = Obj("cloud1_ctrlr_", null, x, y);
+        Obj("CloudEntityPos", cloud, x, y);
+        Anim(cloud, ("cloud_start", 0.5f, "Scene7_CloudOpened"), ("cloud_finish", 0.5f, "Scene7_CloudFinish"));
+        cloud.AddComponent<OnAnimatorEvents>();
+        cloud.AddComponent<CloudAnimatorController>();
+        cloud.SetActive(false);
     }
 
     /// <summary>The in-game HUD every level holds: sound, exit and menu buttons (ButtonsInGame).</summary>
@@ -221,4 +261,11 @@ public static class Kit
             default: throw new ArgumentException("unknown action " + args[i]);
         }
     }
+}
+
+/// <summary>Host-only: the cloud's animator controller. Unity's Animator starts its default state (the
+/// cloud opening) each time its object is enabled.</summary>
+public class CloudAnimatorController : MonoBehaviour
+{
+    void OnEnable() { GetComponent<Animator>().Play("cloud_start"); }
 }

@@ -30,7 +30,7 @@ public class CharactersTests
         EngineHost.Run(0.6f);
         Assert.True(Pc("Pepa").animPlayer.GetBool("joy"));
         Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Scene7", 5));
-        Assert.DoesNotContain(trace, l => l.StartsWith("exception"));
+        Play.NoException(trace);
     }
 
     [Fact]

@@ -5,9 +5,6 @@ using Xunit;
 /// <summary>Levels 1 to 3: the coin game, the book jigsaw, the lift game, the cut-scene chain and DragGame.</summary>
 public class Levels13Tests
 {
-    static bool Sound(System.Collections.Generic.IEnumerable<string> lines, params string[] clips) =>
-        lines.Any(l => clips.Any(c => l == "sound " + c));
-
     static void TapWorld(Vector3 world) => Kit.TapAt(Camera.main.WorldToScreenPoint(world));
 
     [Fact]
@@ -24,7 +21,7 @@ public class Levels13Tests
         if (left > 10) { TapWorld(spots[10]); left -= 10; EngineHost.Run(0.5f); }
         var back = Physics2D.Raycast(spots[10], Vector2.zero).transform;
         TapWorld(spots[10]);
-        Assert.True(Sound(trace, "hp-4", "hp-5"));
+        Assert.True(Play.Heard(trace, "hp-4", "hp-5"));
         Assert.True(EngineHost.RunUntil(() => game.game && !back.GetComponent<DragGame_Child>().busyBack, 10));
         Assert.Equal(price - left + " < " + price, text.text);
         while (left > 0)
@@ -35,10 +32,8 @@ public class Levels13Tests
             EngineHost.Run(0.5f);
         }
         Assert.Equal("OK!", text.text);
-        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "MainMenu", 60));
+        Play.Passed(trace, "Scene2", "Scene3");
         Assert.Contains("load Scene2_End", trace);
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene2_passed"));
-        Assert.DoesNotContain(trace, l => l.StartsWith("exception"));
     }
 
     /// <summary>Waits for the round, drags every piece onto its slot, waits for the round to end.</summary>
@@ -56,14 +51,14 @@ public class Levels13Tests
         var game = Object.FindObjectOfType<Scene4>();
         Assert.True(EngineHost.RunUntil(() => game.game, 30));
         Kit.Drag("Piece1", "Slot2");
-        Assert.True(Sound(trace, "hp-16", "hp-17", "hp-18"));
+        Assert.True(Play.Heard(trace, Play.NoLines));
         Assert.False(GameObject.Find("Piece1").GetComponent<DragGame_Child>().placed);
         EngineHost.Run(2);
         PlayRound(game);
         PlayRound(game);
         Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Scene3Lift", 60));
         Assert.Contains("load Scene4_End", trace);
-        Assert.DoesNotContain(trace, l => l.StartsWith("exception"));
+        Play.NoException(trace);
     }
 
     [Fact]
@@ -74,7 +69,7 @@ public class Levels13Tests
         Assert.True(EngineHost.RunUntil(() => game.game, 30));
         // Tapping an empty slot drags nothing, so it is no wrong drop.
         Kit.Tap("Slot1");
-        Assert.False(Sound(trace, "hp-16", "hp-17", "hp-18"));
+        Assert.False(Play.Heard(trace, Play.NoLines));
         // A piece sliding home from a wrong slot cannot be picked, so dragging it to its slot places nothing.
         var piece = GameObject.Find("Piece1");
         Kit.Drag("Piece1", "Slot2");
@@ -99,16 +94,13 @@ public class Levels13Tests
     {
         var trace = Play.Fresh("Scene3Lift");
         Kit.Tap("Button4");
-        Assert.True(Sound(trace, "hp-38", "hp-39", "hp-40", "hp-48", "hp-49", "hp-50", "hp-51"));
+        Assert.True(Play.Heard(trace, Play.WrongLines));
         foreach (var ride in Scene3LiftScene.Rides)
         {
             Kit.Wait("DoorDecoration" + ride.floor, 60);
             Kit.Tap("Button" + ride.floor);
         }
-        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "MainMenu", 60));
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene3_passed"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene5"));
-        Assert.DoesNotContain(trace, l => l.StartsWith("exception"));
+        Play.Passed(trace, "Scene3", "Scene5");
     }
 
     [Fact]
@@ -119,7 +111,7 @@ public class Levels13Tests
         {
             if (from != "Scene1") trace = Kit.Start(from);
             Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == to, 90), from + " did not reach " + to);
-            Assert.DoesNotContain(trace, l => l.StartsWith("exception"));
+            Play.NoException(trace);
             if (from == "Scene1") Assert.Contains("load Scene1_End", trace);
         }
         Assert.Equal(1, PlayerPrefs.GetInt("Scene1_passed"));

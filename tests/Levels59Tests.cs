@@ -7,11 +7,7 @@ using Xunit;
 /// cafeteria tray, and the outfit carried from Scene7 to Scene9.</summary>
 public class Levels59Tests
 {
-    static bool Sound(IEnumerable<string> lines, params string[] clips) => lines.Any(l => clips.Any(c => l == "sound " + c));
-
     static void Tap(Component c) => Kit.TapAt(Kit.ScreenOf(c.gameObject));
-
-    static void NoException(List<string> trace) => Assert.DoesNotContain(trace, l => l.StartsWith("exception"));
 
     // ---- Scene5 -------------------------------------------------------------------------------------------
 
@@ -45,17 +41,14 @@ public class Levels59Tests
             if (!wrongDone)
             {
                 Kit.Tap(Scene5Scene.Things.First(t => t.name != door.myWantedThing.thingName).name);
-                Assert.True(EngineHost.RunUntil(() => Sound(trace, "hp-16", "hp-17", "hp-18"), 10));
+                Assert.True(EngineHost.RunUntil(() => Play.Heard(trace, Play.NoLines), 10));
                 wrongDone = true;
             }
             int picked = trace.Count(l => l == "log CORRECT CHOICE");
             Kit.Tap(door.myWantedThing.thingName);
             Assert.Equal(picked + 1, trace.Count(l => l == "log CORRECT CHOICE"));
         }
-        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "MainMenu", 60));
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene5_passed"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene6"));
-        NoException(trace);
+        Play.Passed(trace, "Scene5", "Scene6");
     }
 
     [Fact]
@@ -71,7 +64,7 @@ public class Levels59Tests
         Assert.DoesNotContain(trace, l => l.StartsWith("log Clicked On Door"));
         Tap(doors[0]);
         Assert.Contains("log Clicked On Door " + doors[0].thisDoorType, trace);
-        NoException(trace);
+        Play.NoException(trace);
     }
 
     // ---- Scene7 and the outfit --------------------------------------------------------------------------
@@ -92,7 +85,7 @@ public class Levels59Tests
             if (outfit.Count == 0)
             {
                 Tap(Object.FindObjectsOfType<SmoothScroll>().Select(r => r.GetComponentInChildren<Entity>()).First(e => !wanted.Contains(e) && InView(e)));
-                Assert.True(EngineHost.RunUntil(() => Sound(trace, "hp-38", "hp-39", "hp-40", "hp-48", "hp-49", "hp-50", "hp-51"), 5));
+                Assert.True(EngineHost.RunUntil(() => Play.Heard(trace, Play.WrongLines), 5));
             }
             foreach (var e in wanted)
                 Assert.True(EngineHost.RunUntil(() =>
@@ -123,24 +116,12 @@ public class Levels59Tests
         GameObject.Find(member).GetComponentsInChildren<Entity>().Select(e => e.name.Replace("(Clone)", "")).OrderBy(n => n).ToArray();
 
     [Fact]
-    public void Scene7_EachOfTheFamilyGetsTheClothesThoughtOf_EndsInThePhoto()
+    public void Scene7_EachOfTheFamilyGetsTheClothesThoughtOf_EndsInThePhoto_AndWearsThemInScene8AndScene9()
     {
         var trace = Play.Fresh("Scene7");
-        Dress(trace);
-        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "MainMenu", 60));
-        Assert.True(Sound(trace, "hp-54"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene6_passed"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene8"));
-        NoException(trace);
-    }
-
-    [Fact]
-    public void Scene6ToScene9_OutfitPickedInScene7_IsWornInScene8AndScene9()
-    {
-        var trace = Play.Fresh("Scene6");
-        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Scene7", 60));
         var outfit = Dress(trace);
-        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "MainMenu", 60));
+        Play.Passed(trace, "Scene6", "Scene8");
+        Assert.True(Play.Heard(trace, "hp-54"));
 
         // Scene8: Papa pushes the cart, so his leg piece stays off.
         EngineHost.LoadScene("Scene8");
@@ -152,7 +133,7 @@ public class Levels59Tests
         EngineHost.Step();
         foreach (var member in outfit.Keys) Assert.Equal(outfit[member], Worn(member));
         Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Scene10", 60));
-        NoException(trace);
+        Play.NoException(trace);
     }
 
     [Fact]
@@ -169,7 +150,7 @@ public class Levels59Tests
         }
         EngineHost.Pointer(at, false);
         EngineHost.Step();
-        NoException(trace);
+        Play.NoException(trace);
         Assert.True(EngineHost.RunUntil(() => Scene7.instance.currentActivePlayer != null, 30));
         Assert.All(Object.FindObjectsOfType<SmoothScroll>(), s => Assert.Equal(s.GetComponentInChildren<Entity>(true).forPepa, s.isNeedScroll));
     }
@@ -209,7 +190,7 @@ public class Levels59Tests
         StartScene8();
         var junk = FreeDish(false);
         Tap(junk);
-        Assert.True(EngineHost.RunUntil(() => Sound(trace, "hp-17", "hp-18", "hp-38", "hp-39", "hp-40"), 10));
+        Assert.True(EngineHost.RunUntil(() => Play.Heard(trace, "hp-17", "hp-18", "hp-38", "hp-39", "hp-40"), 10));
         Board(new[] { junk });
         Assert.Equal(FoodState.none, junk.currentState);
         var slots = Scene8_Podnos.instance.list_PodnosFoodPlace;
@@ -222,10 +203,8 @@ public class Levels59Tests
             EngineHost.Run(0.5f);
             return EngineHost.ActiveScene == "MainMenu";
         }, 240));
-        Assert.True(Sound(trace, "hp-62"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene8_passed"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene9"));
-        NoException(trace);
+        Play.Passed(trace, "Scene8", "Scene9");
+        Assert.True(Play.Heard(trace, "hp-62"));
     }
 
     [Fact]
@@ -249,8 +228,8 @@ public class Levels59Tests
             foreach (var f in Object.FindObjectsOfType<Scene8_Food>()) f.currentState = FoodState.onTablica;
             EngineHost.Step();
         }
-        Assert.False(Sound(trace, "hp-59", "hp-60"));
+        Assert.False(Play.Heard(trace, "hp-59", "hp-60"));
         Assert.All(Scene8_Podnos.instance.list_PodnosFoodPlace, s => Assert.Null(s.currentFood));
-        NoException(trace);
+        Play.NoException(trace);
     }
 }

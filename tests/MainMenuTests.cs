@@ -16,7 +16,7 @@ public class MainMenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("Scene1"));
         Assert.True(Tappable("Scene_1") && !Tappable("Scene_2"));
         Assert.Equal(new Color32(255, 255, 255, 50), (Color32)GameObject.Find("Scene1_photoPos").GetComponent<SpriteRenderer>().color);
-        Assert.DoesNotContain(trace, l => l.StartsWith("exception"));
+        Play.NoException(trace);
     }
 
     [Fact]
@@ -76,7 +76,7 @@ public class MainMenuTests
         Assert.Null(GameObject.Find("PageSideLeft"));
         Assert.True(Helpers.Find("ButtonAge2").GetComponent<Button>().interactable);
         Assert.Equal("MainMenu", EngineHost.ActiveScene);
-        Assert.DoesNotContain(trace, l => l.StartsWith("exception"));
+        Play.NoException(trace);
     }
 
     [Fact]

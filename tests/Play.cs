@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using Xunit;
 
 /// <summary>Starts a scene for a test on a fresh engine with its own empty PlayerPrefs file.</summary>
 static class Play
@@ -17,5 +19,25 @@ static class Play
         PlayerPrefs.DeleteAll();
         foreach (var p in prefs) PlayerPrefs.SetInt(p.key, p.value);
         return Kit.Start(scene, seed);
+    }
+
+    /// <summary>Pepa's "no" to a wrong drop, and the family's lines for a wrong pick.</summary>
+    public static readonly string[] NoLines = { "hp-16", "hp-17", "hp-18" },
+        WrongLines = { "hp-38", "hp-39", "hp-40", "hp-48", "hp-49", "hp-50", "hp-51" };
+
+    /// <summary>Whether the trace has a "sound" line of any of the clips.</summary>
+    public static bool Heard(IEnumerable<string> trace, params string[] clips) => trace.Any(l => clips.Any(c => l == "sound " + c));
+
+    /// <summary>No exception was caught by the frame loop.</summary>
+    public static void NoException(List<string> trace) => Assert.DoesNotContain(trace, l => l.StartsWith("exception"));
+
+    /// <summary>The level's chain ends in the menu (within the seconds given), the level passed and the next
+    /// one open, with no exception.</summary>
+    public static void Passed(List<string> trace, string level, string next, float within = 60)
+    {
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "MainMenu", within));
+        Assert.Equal(1, PlayerPrefs.GetInt(level + "_passed"));
+        Assert.Equal(1, PlayerPrefs.GetInt(next));
+        NoException(trace);
     }
 }

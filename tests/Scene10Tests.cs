@@ -36,10 +36,8 @@ public class Scene10Tests
 
         Assert.Equal("Hippo_mama", TopStep(trace));
         Assert.True(int.Parse(GameObject.Find("TextPoints_1").GetComponent<TextMesh>().text) >= 10);
-        Assert.True(EngineHost.RunUntil(() => trace.Contains("load MainMenu"), 30));
+        Play.Passed(trace, "Scene9", "Scene11", 30);
         Assert.Contains("sound hp-75", trace);
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene9_passed"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene11"));
     }
 
     [Fact]

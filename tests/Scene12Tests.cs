@@ -4,8 +4,6 @@ using Xunit;
 
 public class Scene12Tests
 {
-    static readonly string[] WrongLines = { "hp-38", "hp-39", "hp-40", "hp-48", "hp-49", "hp-50", "hp-51" };
-
     [Fact]
     public void FourOrdersBuiltByTapsWithAWrongPickEndTheGameAtTheMenu()
     {
@@ -19,13 +17,12 @@ public class Scene12Tests
             {
                 int before = trace.Count;
                 Kit.Tap(Scene12Scene.Items(IngredientBaseType.icecream).First(t => t.ToString() != wanted).ToString());
-                Assert.True(EngineHost.RunUntil(() => trace.Skip(before).Any(l => WrongLines.Any(w => l == "sound " + w)), 2));
+                Assert.True(EngineHost.RunUntil(() => Play.Heard(trace.Skip(before), Play.WrongLines), 2));
                 Assert.True(Scene12.instance.gameEasy);
             }
             Kit.Tap(wanted);
         }
-        Assert.True(EngineHost.RunUntil(() => trace.Contains("load MainMenu"), 120));
+        Play.Passed(trace, "Scene12", "Scene11", 120);
         Assert.Equal(1, PlayerPrefs.GetInt("GameFullyCompleted"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene12_passed"));
     }
 }

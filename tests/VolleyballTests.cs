@@ -25,9 +25,8 @@ public class VolleyballTests
         Assert.True(EngineHost.RunUntil(() => Game.Score.IsWin(), 40));
         Assert.Equal("0 : 5", Game.Interface.UiScoreText.text);
         Assert.Equal("0 : 5", Game.Interface.WinPanel.Text.text);
-        Assert.True(EngineHost.RunUntil(() => trace.Contains("load MainMenu"), 5));
+        Play.Passed(trace, "Scene11ValleyBall", "Scene12", 5);
         Assert.Equal(5, trace.Count(l => l == "sound missball"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Scene11ValleyBall_passed"));
     }
 
     [Theory]

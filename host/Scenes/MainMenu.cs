@@ -51,9 +51,7 @@ public static class MainMenuScene
         Kit.Obj("Way_papa", page, 2, -2);
         // Pepa's finale clip ends with the animation event that takes the family photo.
         Kit.Anim(Kit.Character("Pepa", PlayerType.pEpa).gameObject, ("peppafinal", 3f, "EventPlayerAnimEnded"));
-        Kit.Character("George", PlayerType.george);
-        Kit.Character("Hippo_mama", PlayerType.mama);
-        Kit.Character("Hippo_papa", PlayerType.pApa);
+        Kit.Family(0, 0, 0, null, "George", "Hippo_mama", "Hippo_papa");
 
         // The side buttons: music, sound, news, settings, the website and the language choice.
         var buttons = canvas.AddComponent<ButtonsInMenu>();

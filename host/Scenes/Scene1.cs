@@ -6,10 +6,7 @@ public static class Scene1Scene
     [Scene("Scene1")]
     public static void Build()
     {
-        // First, so its Start loads the voice clips before the scene script talks.
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        Kit.Camera().gameObject.AddComponent<Scene1>();
-        Kit.GameButtons();
+        Kit.Level().AddComponent<Scene1>();
 
         var plane = Kit.Sprite("Plane", null, -4, 2, 3, 1);
         Kit.Anim(plane, ("plane_landing", 4f, "PlaneOnGround"));

@@ -7,10 +7,6 @@ public static class Scene10Scene
     /// <summary>Scene10's list_Tricks in its order right, left, up, down, tap; Kulbits = 10 + index starts one.</summary>
     public static readonly string[] Tricks = { "Kulbit_Right", "Kulbit_Left", "Kulbit_Up", "Kulbit_Down", "Kulbit_Tap" };
 
-    /// <summary>The divers in their turns' order, which is also FindObjectsOfType's (creation) order: Pepa last.</summary>
-    static readonly (string name, PlayerType type)[] Divers =
-        { ("Hippo_mama", PlayerType.mama), ("Hippo_papa", PlayerType.pApa), ("George", PlayerType.george), ("Pepa", PlayerType.pEpa) };
-
     [Assets]
     public static void Assets()
     {
@@ -27,20 +23,17 @@ public static class Scene10Scene
     [Scene("Scene10")]
     public static void Build()
     {
-        var cam = Kit.Camera(5, -6, 0);
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        Kit.GameButtons();
+        var cam = Kit.Level(5, -6, 0);
 
         // The HUD on the camera: the turn's score, the target arrow, the tutorial finger and its pause button.
-        Kit.Anim(Points("TextPoints", cam.gameObject, -8, 4), ("TextBloom", 0.5f, null));
-        Kit.Anim(Kit.Obj("TaskRaw", cam.gameObject, -6, 3), ("TaskRaw", 0, null), ("TaskRawLeft", 0, null),
+        Kit.Anim(Kit.Label("TextPoints", cam, -8, 4), ("TextBloom", 0.5f, null));
+        Kit.Anim(Kit.Obj("TaskRaw", cam, -6, 3), ("TaskRaw", 0, null), ("TaskRawLeft", 0, null),
             ("TaskRawRight", 0, null), ("TaskRawUp", 0, null), ("TaskRawDown", 0, null));
-        Kit.Anim(Kit.Obj("Finger", cam.gameObject, -6, -2), ("Finger", 2f, null));
+        Kit.Anim(Kit.Obj("Finger", cam, -6, -2), ("Finger", 2f, null));
         Kit.Button("ButtonPauseTutorial").gameObject.SetActive(false);
 
         // The run-up on y = 0: the tutorial stop, the shout, the springboard and the jump point.
         Kit.Obj("TutorialPoint", null, -5, 0);
-        foreach (var d in Divers) Kit.Obj("Shout_" + d.name, null, -3, 0);
         Kit.Obj("TrampPointToAnimTramp", null, 1, 0);
         Kit.Obj("TrampPointToJump", null, 2, 0);
         Kit.Anim(Kit.Obj("Doska", null, 2, -1), ("doska", 0, null), ("tramplin", 0.5f, null));
@@ -53,15 +46,18 @@ public static class Scene10Scene
         Kit.Sprite("Water 2D Material (Lower)", null, 15, -18, 60, 20);
         Kit.Obj("Water 2D Material (Upper)", null, 15, -8).AddComponent<SpriteRenderer>();
 
-        for (int d = 0; d < Divers.Length; d++)
+        // The divers in their turns' order, which is also FindObjectsOfType's (creation) order: Pepa last.
+        var divers = Kit.Family(-9, -1, 0, null, "Hippo_mama", "Hippo_papa", "George", "Pepa");
+        for (int d = 0; d < divers.Length; d++)
         {
-            var pc = Kit.Character(Divers[d].name, Divers[d].type, -9 - d, 0);
+            var pc = divers[d];
             pc.gameObject.AddComponent<EntityPlayer>();
             var anim = pc.GetComponent<Animator>();
             anim.SetState("idle", 0);
             foreach (var trick in Tricks) anim.SetState(trick, 1f, "TrickEnd");
             pc.gameObject.AddComponent<DiverAnimatorController>();
-            Kit.Obj("AfterFall_" + Divers[d].type, null, 22 - 2 * d, -7);
+            Kit.Obj("Shout_" + pc.name, null, -3, 0);
+            Kit.Obj("AfterFall_" + pc.playerType, null, 22 - 2 * d, -7);
         }
 
         // The podium, shown at the end.
@@ -70,23 +66,15 @@ public static class Scene10Scene
         for (int i = 1; i <= 4; i++)
         {
             Kit.Obj("PedistalPos_" + i, null, 27 + i * 1.5f, -1 - i * 0.5f);
-            Points("TextPoints_" + i, null, 27 + i * 1.5f, -3);
+            Kit.Label("TextPoints_" + i, null, 27 + i * 1.5f, -3);
         }
 
         // Scene10 on the camera, with its inspector values set before it wakes.
-        cam.gameObject.SetActive(false);
-        var scene = cam.gameObject.AddComponent<Scene10>();
+        cam.SetActive(false);
+        var scene = cam.AddComponent<Scene10>();
         for (int i = 0; i < Tricks.Length; i++) scene.list_Tricks.Add(new TrickDescription { trickName = Tricks[i], id = 10 + i });
         scene.spritePlayButton = new Sprite();
-        cam.gameObject.SetActive(true);
-    }
-
-    static GameObject Points(string name, GameObject parent, float x, float y)
-    {
-        var go = Kit.Obj(name, parent, x, y);
-        go.AddComponent<TextMesh>();
-        go.AddComponent<MeshRenderer>();
-        return go;
+        cam.SetActive(true);
     }
 }
 

@@ -44,9 +44,7 @@ public static class Scene12Scene
     /// <summary>An item with its data set before it wakes (the parent is an inactive group or a prefab).</summary>
     static GameObject Item(IngredientType type, GameObject go)
     {
-        go.AddComponent<SpriteRenderer>();
-        go.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
-        go.AddComponent<DragGame_Child>();
+        Kit.Art(go, 0.8f, 0.8f).AddComponent<DragGame_Child>();
         var ingredient = go.AddComponent<Scene12_Ingredient>();
         ingredient.currentIngreientBaseType = Kind(type);
         ingredient.currentIngredientType = type;
@@ -57,9 +55,7 @@ public static class Scene12Scene
     [Scene("Scene12")]
     public static void Build()
     {
-        Kit.Camera(5, -1.5f);
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        Kit.GameButtons();
+        Kit.Level(5, -1.5f);
 
         // The counter, left to right: the cone rack, the ice-cream machine, the syrups, the toppings.
         var groups = Kit.Obj("Counter");
@@ -89,12 +85,9 @@ public static class Scene12Scene
         groups.SetActive(true);
 
         // The family in line on the left, the ice-cream man behind the counter, and their places.
-        var family = new[] { ("George", PlayerType.george), ("Hippo_mama", PlayerType.mama), ("Hippo_papa", PlayerType.pApa), ("Pepa", PlayerType.pEpa) };
-        for (int i = 0; i < family.Length; i++)
-        {
-            Kit.Character(family[i].Item1, family[i].Item2, -9 - i, -2).gameObject.AddComponent<EntityPlayer>();
-            Kit.Obj(new[] { "Pos_George1", "Pos_Mama1", "Pos_Papa1", "Pos_Pepa1" }[i], null, 0.5f + i, -3);
-        }
+        foreach (var pc in Kit.Family(-9, -1, -2, null, "George", "Hippo_mama", "Hippo_papa", "Pepa"))
+            pc.gameObject.AddComponent<EntityPlayer>();
+        for (int i = 0; i < 4; i++) Kit.Obj(new[] { "Pos_George1", "Pos_Mama1", "Pos_Papa1", "Pos_Pepa1" }[i], null, 0.5f + i, -3);
         Kit.Character("Racoon_papa", PlayerType.nonHippoCharacter, -1.5f, 3.2f);
         Kit.Obj("Pos_Racoon_papa", null, -1.5f, 3.2f);
         Kit.Obj("Pos_Racoon_papa (1)", null, 2.5f, 3.2f);
@@ -105,17 +98,12 @@ public static class Scene12Scene
         Kit.Obj("WayPointOrder (3)", null, 7.5f, -2);
         Kit.Obj("WayPointOrder2", null, 12, -2);
 
-        // The customer's thought cloud: its open clip shows the wanted item, its close clip hides the cloud.
+        // The customer's thought cloud and the places it moves to.
         Kit.Obj("CloudPos", null, -3.5f, 3);
         Kit.Obj("CloudPos (1)", null, 1, 3);
         Kit.Obj("CloudPos (2)", null, 4.5f, 3);
         Kit.Obj("cloud_base");
-        var cloud = Kit.Obj("cloud1_ctrlr_", null, -3.5f, 3);
-        Kit.Obj("CloudEntityPos", cloud, -3.5f, 3);
-        Kit.Anim(cloud, ("cloud_start", 0.5f, "Scene7_CloudOpened"), ("cloud_finish", 0.5f, "Scene7_CloudFinish"));
-        cloud.AddComponent<OnAnimatorEvents>();
-        cloud.AddComponent<CloudAnimatorController>();
-        cloud.SetActive(false);
+        Kit.Cloud(-3.5f, 3);
 
         var scene = Kit.Obj("Scene12").AddComponent<Scene12>();
         var lists = new[] { scene.list_rojok, scene.list_icecream, scene.list_syrup, scene.list_finery };
@@ -123,11 +111,4 @@ public static class Scene12Scene
             for (int i = 0; i < 4; i++)
                 lists[kind].Add(new Ingredient { ingredientType = Items((IngredientBaseType)kind)[i], phrase = "hp-" + (FirstPhrase[kind] + i) });
     }
-}
-
-/// <summary>Host-only: the cloud's animator controller. Unity's Animator starts its default state (the
-/// cloud opening) each time its object is enabled.</summary>
-public class CloudAnimatorController : MonoBehaviour
-{
-    void OnEnable() { GetComponent<Animator>().Play("cloud_start"); }
 }

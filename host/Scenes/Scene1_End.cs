@@ -10,10 +10,7 @@ public static class Scene1_EndScene
         Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
         // The family first: Scene1_End's Awake seats them through their Animators.
         var car = Kit.Obj("car2", null, -6, -1);
-        Kit.Character("Pepa", PlayerType.pEpa, -6.5f, -1, car);
-        Kit.Character("George", PlayerType.george, -6, -1, car);
-        Kit.Character("Hippo_mama", PlayerType.mama, -5.5f, -1, car);
-        Kit.Character("Hippo_papa", PlayerType.pApa, -5, -1, car);
+        Kit.Family(-6.5f, 0.5f, -1, car, "Pepa", "George", "Hippo_mama", "Hippo_papa");
         var blueCar = Kit.Sprite("blue car", car, -6, -1, 3, 1.5f);
         Kit.Anim(blueCar, ("car_drive", 0, null));
         blueCar.AddComponent<AudioSource>();

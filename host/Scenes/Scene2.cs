@@ -15,9 +15,7 @@ public static class Scene2Scene
 
     static GameObject Coin(GameObject coin, int value)
     {
-        coin.AddComponent<SpriteRenderer>();
-        coin.AddComponent<BoxCollider2D>();
-        var child = coin.AddComponent<DragGame_Child>();
+        var child = Kit.Art(coin).AddComponent<DragGame_Child>();
         child.number = 1;
         child.objValue = value;
         Kit.Anim(coin, ("coin", 1f, null), ("coinBack", 1f, null)).enabled = false;
@@ -27,17 +25,11 @@ public static class Scene2Scene
     [Scene("Scene2")]
     public static void Build()
     {
-        // First, so its Start loads the voice clips before the scene script talks.
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        Kit.Camera().gameObject.AddComponent<CameraController>();
-        Kit.GameButtons();
+        Kit.Level().AddComponent<CameraController>();
         Kit.Character("Pepa", PlayerType.pEpa, -3, -1);
 
         Kit.Obj("TextPrice", null, 0.8f, 1).AddComponent<TextMesh>();
-        var deposit = Kit.Obj("TextCurrentDeposit", null, 0.8f, 1.5f);
-        deposit.AddComponent<TextMesh>();
-        deposit.AddComponent<MeshRenderer>();
-        Kit.Anim(deposit, ("TextAnimOK", 0.5f, null));
+        Kit.Anim(Kit.Label("TextCurrentDeposit", null, 0.8f, 1.5f), ("TextAnimOK", 0.5f, null));
 
         Kit.Sprite("Slot", null, 0.8f, -0.5f, 2, 1.5f).AddComponent<DragGame_Parent>().number = 1;
         for (int i = 0; i < Coins.Length; i++) Coin(Kit.Obj(Coins[i].name, null, -2 + i * 1.5f, -3), Coins[i].value);

@@ -6,19 +6,14 @@ public static class Scene2_EndScene
     [Scene("Scene2_End")]
     public static void Build()
     {
-        // First, so its Start loads the voice clips before the scene script talks.
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        var cam = Kit.Camera().gameObject;
-        Kit.GameButtons();
+        var cam = Kit.Level();
 
         var car = Kit.Obj("car2", null, 0, -1);
         Kit.Anim(Kit.Sprite("blue car", car, 0, -1, 3, 1.5f), ("car_drive", 0, null));
         Kit.Obj("Way_Car", null, 9, -1);
 
-        Kit.Character("Pepa", PlayerType.pEpa, -1, -2);
-        Kit.Character("George", PlayerType.george, -0.5f, -2);
-        Kit.Character("Hippo_mama", PlayerType.mama, 0.5f, -2);
-        Kit.Character("Hippo_papa", PlayerType.pApa, 1, -2);
+        Kit.Family(-1, 0.5f, -2, null, "Pepa", "George");
+        Kit.Family(0.5f, 0.5f, -2, null, "Hippo_mama", "Hippo_papa");
         Kit.Obj("Way_Pepa", null, -4, -2);
         Kit.Obj("Way_George", null, -3.5f, -2);
         Kit.Obj("Way_Mama", null, -2.5f, -2);

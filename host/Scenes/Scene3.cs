@@ -6,11 +6,8 @@ public static class Scene3Scene
     /// <summary>The room both Scene3 and Scene4_End play in: furniture and the cat.</summary>
     public static GameObject Room()
     {
-        // First, so its Start loads the voice clips before the scene script talks.
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        var cam = Kit.Camera().gameObject;
+        var cam = Kit.Level();
         cam.AddComponent<CameraController>();
-        Kit.GameButtons();
         Kit.Sprite("Cat_mama", null, 5, 0);
         Kit.Sprite("Divan", null, -3, -1, 3, 1);
         Kit.Sprite("Kreslo", null, 3, -1);
@@ -22,10 +19,8 @@ public static class Scene3Scene
     public static void Build()
     {
         Room();
-        Kit.Character("Pepa", PlayerType.pEpa, -7, -2);
-        Kit.Character("George", PlayerType.george, -7.5f, -2);
-        Kit.Character("Hippo_mama", PlayerType.mama, -6.5f, -2);
-        Kit.Character("Hippo_papa", PlayerType.pApa, -6, -2);
+        Kit.Family(-7, -0.5f, -2, null, "Pepa", "George");
+        Kit.Family(-6.5f, 0.5f, -2, null, "Hippo_mama", "Hippo_papa");
         Kit.Obj("WayMama", null, -4, -1.5f);
         Kit.Obj("WayPapa", null, -2, -1.5f);
         Kit.Obj("WayGeorge", null, -5, -2.5f);

@@ -10,12 +10,9 @@ public static class Scene3LiftScene
     [Scene("Scene3Lift")]
     public static void Build()
     {
-        // First, so its Start loads the voice clips before the scene script talks.
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        var cam = Kit.Camera().gameObject;
+        var cam = Kit.Level();
         Kit.Anim(cam, ("Lift_Camera_Idle", 0, null), ("Lift_Camera_Stop", 1f, null));
         cam.AddComponent<CameraController>();
-        Kit.GameButtons();
 
         Kit.Anim(Kit.Obj("Lift", null, 0, -1), ("Lift_Idle", 0, null));
         Kit.Obj("FloorNumber", null, 0, 2.2f).AddComponent<TextMesh>();
@@ -26,9 +23,6 @@ public static class Scene3LiftScene
         {
             var button = Kit.Sprite("Button" + n, panel, 4.6f + (n - 1) % 3 * 0.4f, 0.6f - (n - 1) / 3 * 0.4f, 0.3f, 0.3f);
             Kit.Anim(button, ("LiftButtonIdle", 0, null), ("LiftButtonHelper", 0.5f, null));
-            var label = Kit.Obj("Label", button, button.transform.position.x, button.transform.position.y);
-            label.AddComponent<TextMesh>().text = n.ToString();
-            label.AddComponent<MeshRenderer>();
             var onButton = button.AddComponent<Scene3_Lift_OnButtons>();
             onButton.number = n;
             foreach (var ride in Rides)
@@ -41,12 +35,10 @@ public static class Scene3LiftScene
                 }
         }
 
-        string[] family = { "Pepa", "George", "Hippo_mama", "Hippo_papa" };
-        PlayerType[] types = { PlayerType.pEpa, PlayerType.george, PlayerType.mama, PlayerType.pApa };
         string[] guests = { "Jiraffe_mama", "Jiraffe_son", "Leo_grandpa", "Leo_son", "Dog_grandma", "Dog_grandpa", "Dog_son",
             "Cat_daughter", "Cat_grandma", "Cat_papa", "Pig_grandpa" };
-        for (int i = 0; i < family.Length; i++)
-            Kit.Character(family[i], types[i], -1.5f + i, -2.5f).gameObject.AddComponent<LayerWorker>();
+        foreach (var pc in Kit.Family(-1.5f, 1, -2.5f, null, "Pepa", "George", "Hippo_mama", "Hippo_papa"))
+            pc.gameObject.AddComponent<LayerWorker>();
         for (int i = 0; i < guests.Length; i++)
             Kit.Character(guests[i], PlayerType.nonHippoCharacter, -2.5f + i * 0.5f, -1 - i % 2 * 0.5f).gameObject.AddComponent<LayerWorker>();
 

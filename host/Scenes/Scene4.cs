@@ -6,10 +6,7 @@ public static class Scene4Scene
     [Scene("Scene4")]
     public static void Build()
     {
-        // First, so its Start loads the voice clips before the scene script talks.
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        Kit.Camera();
-        Kit.GameButtons();
+        Kit.Level();
         Kit.Character("Pepa", PlayerType.pEpa, -7, -3);
         Kit.Character("George", PlayerType.george, 7, -3);
 

@@ -9,10 +9,8 @@ public static class Scene4_EndScene
         var cam = Scene3Scene.Room();
         Kit.Anim(cam).enabled = false;
 
-        Kit.Character("Pepa", PlayerType.pEpa, -1, -1.5f);
-        Kit.Character("George", PlayerType.george, 0, -1.5f);
-        Kit.Character("Hippo_mama", PlayerType.mama, -4, -1.5f);
-        Kit.Character("Hippo_papa", PlayerType.pApa, -2, -1.5f);
+        Kit.Family(-1, 1, -1.5f, null, "Pepa", "George");
+        Kit.Family(-4, 2, -1.5f, null, "Hippo_mama", "Hippo_papa");
         Kit.Obj("WayMama", null, 4, -2);
         Kit.Obj("WayPapa", null, 5, -2);
         Kit.Obj("WayGeorge", null, 4.5f, -2.5f);

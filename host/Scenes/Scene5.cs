@@ -13,16 +13,11 @@ public static class Scene5Scene
     [Scene("Scene5")]
     public static void Build()
     {
-        Kit.Camera(5.7f).gameObject.AddComponent<CameraController>();
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        Kit.GameButtons();
+        Kit.Level(5.7f).AddComponent<CameraController>();
 
         // The family walks right on y = -3 with Pepa in front; Pig pushes the cart behind them.
         var pig = Kit.Character("Pig_papa", PlayerType.other, -9, -3);
-        Kit.Character("Hippo_papa", PlayerType.pApa, -7, -3);
-        Kit.Character("Hippo_mama", PlayerType.mama, -5.5f, -3);
-        Kit.Character("George", PlayerType.george, -4, -3);
-        Kit.Character("Pepa", PlayerType.pEpa, -2.5f, -3);
+        Kit.Family(-7, 1.5f, -3, null, "Hippo_papa", "Hippo_mama", "George", "Pepa");
         Kit.Obj("FollowPointPig", pig.gameObject, -3, 0);
         var cart = Kit.Obj("Telega_", pig.gameObject, -7.2f, -3.5f);
         cart.AddComponent<Animator>();

@@ -19,13 +19,8 @@ public static class Scene6Scene
     [Scene("Scene6")]
     public static void Build()
     {
-        Kit.Camera();
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        Kit.GameButtons();
-        Kit.Character("Hippo_papa", PlayerType.pApa, -8, -3);
-        Kit.Character("Hippo_mama", PlayerType.mama, -7, -3);
-        Kit.Character("George", PlayerType.george, -6, -3);
-        Kit.Character("Pepa", PlayerType.pEpa, -5, -3);
+        Kit.Level();
+        Kit.Family(-8, 1, -3, null, "Hippo_papa", "Hippo_mama", "George", "Pepa");
         Kit.Obj("Way_PApa", null, -1, -3);
         Kit.Obj("Way_Mama", null, 0.5f, -3);
         Kit.Obj("Way_George", null, 2, -3);

@@ -32,9 +32,7 @@ public static class Scene7Scene
     [Scene("Scene7")]
     public static void Build()
     {
-        Kit.Camera();
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        Kit.GameButtons();
+        Kit.Level();
 
         // The family waits off to the left; each walks to WayPoint_1 for its turn, then to its away point.
         Kit.Obj("WayPoint_1", null, -2, -0.5f);
@@ -47,13 +45,8 @@ public static class Scene7Scene
             Kit.Obj(Family[i].away + " (1)", null, 2.5f + 1.5f * i, -0.5f);
         }
 
-        // The thought cloud over the one in turn: its opening clip shows the wanted clothes, its closing clip hides it.
-        var cloud = Kit.Obj("cloud1_ctrlr_", null, -2, 3);
-        Kit.Obj("CloudEntityPos", cloud, -2, 3);
-        Kit.Anim(cloud, ("cloud_start", 0.5f, "Scene7_CloudOpened"), ("cloud_finish", 0.5f, "Scene7_CloudFinish"));
-        cloud.AddComponent<OnAnimatorEvents>();
-        cloud.AddComponent<CloudAnimatorController>();   // as in Scene12
-        cloud.SetActive(false);
+        // The thought cloud over the one in turn.
+        Kit.Cloud(-2, 3);
 
         // The rack: a row of places between the two borders just off screen, each holding one piece of clothing.
         Kit.Obj("BorderPosLeft", null, -10, -4);

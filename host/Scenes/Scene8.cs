@@ -10,16 +10,12 @@ public static class Scene8Scene
     public static void Build()
     {
         // Scene8 sits on the camera, which it eases after George; the tray, the menu and the board ride along.
-        var cam = Kit.Camera(5, 0, 0).gameObject;
+        var cam = Kit.Level();
         var scene = cam.AddComponent<Scene8>();
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        Kit.GameButtons();
 
         // The family on y = -4, Papa pushing the cart; Pepa's object is named "Peppa" here.
-        Kit.Character("Hippo_papa", PlayerType.pApa, -6, -4).gameObject.AddComponent<EntityPlayer>();
-        Kit.Character("Hippo_mama", PlayerType.mama, -4.5f, -4).gameObject.AddComponent<EntityPlayer>();
-        Kit.Character("George", PlayerType.george, -3, -4).gameObject.AddComponent<EntityPlayer>();
-        Kit.Character("Peppa", PlayerType.pEpa, -1.5f, -4).gameObject.AddComponent<EntityPlayer>();
+        foreach (var pc in Kit.Family(-6, 1.5f, -4, null, "Hippo_papa", "Hippo_mama", "George", "Peppa"))
+            pc.gameObject.AddComponent<EntityPlayer>();
         Kit.Obj("Telega_", null, -7.5f, -4).AddComponent<Animator>();
         Kit.Obj("TrashPoint", null, 0, -8);
 
@@ -28,9 +24,7 @@ public static class Scene8Scene
         {
             var dish = EngineHost.Prefab(name);
             Kit.Anim(Kit.Obj("Helper", dish), ("HelperNone", 0, null), ("FoodHelper", 0.7f, null));
-            dish.AddComponent<SpriteRenderer>();
-            dish.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
-            dish.AddComponent<Animator>().enabled = false;
+            Kit.Art(dish, 0.8f, 0.8f).AddComponent<Animator>().enabled = false;
             dish.AddComponent<Scene8_Food>();
             scene.list_FoodSource.Add(dish);
         }

@@ -7,13 +7,9 @@ public static class Scene9Scene
     [Scene("Scene9")]
     public static void Build()
     {
-        Kit.Camera();
-        Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
-        Kit.GameButtons();
-        Kit.Character("Hippo_papa", PlayerType.pApa, -7, -3).gameObject.AddComponent<EntityPlayer>();
-        Kit.Character("Hippo_mama", PlayerType.mama, -5.5f, -3).gameObject.AddComponent<EntityPlayer>();
-        Kit.Character("George", PlayerType.george, -4, -3).gameObject.AddComponent<EntityPlayer>();
-        Kit.Character("Pepa", PlayerType.pEpa, -2.5f, -3).gameObject.AddComponent<EntityPlayer>();
+        Kit.Level();
+        foreach (var pc in Kit.Family(-7, 1.5f, -3, null, "Hippo_papa", "Hippo_mama", "George", "Pepa"))
+            pc.gameObject.AddComponent<EntityPlayer>();
         Kit.Obj("PepaWalkPoint", null, 3, -3);
         Kit.Obj("Scene9").AddComponent<Scene9>();
     }
