@@ -24,7 +24,6 @@ public class Scene10_Text : MonoBehaviour
 		transform.position = Vector3.MoveTowards(transform.position, target.position, Time.deltaTime * flySpeed);
 		if (Vector2.Distance(transform.position, target.position) < 0.05f)
 		{
-			target = null;
 			Destroy(gameObject);
 		}
 	}

@@ -15,7 +15,6 @@ public class SoundTrack : MonoBehaviour {
 
 	byte playCount;
 	float time_offset;
-	bool ended;
 	bool atEndOfSound;
 
 	public static SoundTrack PlaySound( AudioClip clip, byte playCount, float volume, float delay, float pan ) {
@@ -39,11 +38,9 @@ public class SoundTrack : MonoBehaviour {
 	}
 
 	void Update() {
-		if( ended ) return;
 		time_offset += Time.deltaTime;
 		if( !AudioSrc.isPlaying ) {
 			// A clip stopped before its length has not reached its end; a silent one has.
-			ended = true;
 			atEndOfSound = playCount == 0 || time_offset >= AudioSrc.clip.length;
 			if( atEndOfSound && complete_action != null ) complete_action( this, time_offset );
 			Destroy( gameObject );
