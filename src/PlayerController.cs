@@ -6,7 +6,8 @@ using UnityEngine;
 /// walk animation chosen by WalkSetWalkAnimType, facing the way of travel (localScale.x positive
 /// faces right). Talk and TalkDelayed are polled every frame by the scenes: the first call starts the
 /// line, later calls answer true while it plays or waits in the queue, and false once it has ended or
-/// was stopped; a call that does not follow a poll of the frame before starts the line again.
+/// was stopped; a call that does not follow a poll of the frame before starts the line again, unless
+/// it still plays.
 /// </summary>
 public class PlayerController : MonoBehaviour
 {
@@ -227,7 +228,7 @@ public class PlayerController : MonoBehaviour
 
 	private bool IsTalkContinued(string _phrase)
 	{
-		return dict_Talks.ContainsKey(_phrase) && dict_Talks[_phrase][1] >= Time.frameCount - 1;
+		return dict_Talks.ContainsKey(_phrase) && (dict_Talks[_phrase][1] >= Time.frameCount - 1 || IsLinePlaying(dict_Talks[_phrase][0]));
 	}
 
 	private bool TalkGoesOn(string _phrase)

@@ -57,8 +57,11 @@ public class CharactersTests
         Assert.Equal(2, Said());
 
         pepa.TalkDelayed("hp-35");                              // said once and not polled...
+        EngineHost.Run(0.5f);
+        Assert.True(pepa.TalkDelayed("hp-35"));                 // ...a call while it plays does not restart it
+        Assert.Equal(3, Said());
         EngineHost.Run(2);
-        Assert.True(pepa.TalkDelayed("hp-35"));                 // ...so the next call is a new line
+        Assert.True(pepa.TalkDelayed("hp-35"));                 // ...once it has ended the next call is a new line
         Assert.Equal(4, Said());
         Assert.False(pepa.TalkDelayed("no-such-line", true));   // no such clip
     }
