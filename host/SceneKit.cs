@@ -68,8 +68,6 @@ public static class Kit
         return go;
     }
 
-    public static T Add<T>(this GameObject go) where T : Component => go.AddComponent<T>();
-
     /// <summary>The main camera, orthographic at (x, y, -10).</summary>
     public static Camera Camera(float size = 5, float x = 0, float y = 0, string name = "Main Camera")
     {
