@@ -21,6 +21,8 @@ public class Scene8_Podnos : MonoBehaviour {
 
     private Transform trashPoint;
     private Animator anim_Food_Menu;
+    // The homeward move of each dish sent back from the board, so placing that dish again stops it.
+    private Dictionary<Scene8_Food, IEnumerator> homeMovers = new Dictionary<Scene8_Food, IEnumerator>();
 
     private void Awake() {
         instance = this;
@@ -190,6 +192,9 @@ public class Scene8_Podnos : MonoBehaviour {
         // The collider stays off while the food is on the tray. OnFull and OpenTable turn it back
         // on.
         _food.GetComponent<BoxCollider2D>().enabled = false;
+        if (homeMovers.ContainsKey(_food)) {
+            StopCoroutine(homeMovers[_food]);
+        }
 
         foreach (PodnosFoodPlace item in list_PodnosFoodPlace) {
             // Only the first empty slot is considered. Any early return stops the search.
@@ -230,8 +235,10 @@ public class Scene8_Podnos : MonoBehaviour {
                 RemoveGottenFood(_food);
                 StopCoroutine(item.mover);
                 // Food with no defaultPosition flies to the trash point instead. The homeward move is
-                // not kept as the slot's mover, so stopping that slot's movers cannot freeze it.
-                StartCoroutine(IEPlaceFood(item.currentFood, item.currentFood.defaultPosition ? item.currentFood.defaultPosition : trashPoint, _food.defaulsSortingLayer));
+                // kept by dish, not as the slot's mover, so stopping that slot's movers (closing the
+                // board, another dish placed in the slot) cannot freeze it.
+                homeMovers[_food] = IEPlaceFood(item.currentFood, item.currentFood.defaultPosition ? item.currentFood.defaultPosition : trashPoint, _food.defaulsSortingLayer);
+                StartCoroutine(homeMovers[_food]);
 
                 item.currentFood.currentState = FoodState.none;
                 item.currentFood = null;

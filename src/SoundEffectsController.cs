@@ -353,8 +353,11 @@ public class SoundEffectsController : MonoBehaviour {
     private static void soundDestroyEvent (SoundTrack track, bool atEndOfSound, float offset, AudioClip _clip) {
         // The clip at the head of list_PlayQueue is the one playing: once it has ended, the next
         // queued clip starts, and once the queue is empty the next delayed play starts immediately.
+        // A listed head cut off before its end (its scene was unloaded) takes the clips queued
+        // behind it along, so no line of the old scene waits in the queue.
         bool wasQueued = list_PlayQueue.Remove (_clip);
-        list_PlayQueue_SoundTrack.Remove (track);
+        if (list_PlayQueue_SoundTrack.Remove (track) && wasQueued && !atEndOfSound)
+            list_PlayQueue.Clear ();
         if (wasQueued && atEndOfSound && list_PlayQueue.Count > 0)
             StartNextSound (0.0f, list_PlayQueue[0]);
     }

@@ -82,21 +82,21 @@ public class c_Second : MonoBehaviour {
 
 
         GameObject.Find("ButtonLeftSideRul").GetComponent<Button>().onClick.AddListener(() => {
-            if (pos_Blue_car == me_positionPlayer.center ) {
+            if (b_carMoov == false && pos_Blue_car == me_positionPlayer.center ) {
                 animRuder.Play("ruderLeft");
                 StartCoroutine("f_goToTop");
             }
-            if (pos_Blue_car == me_positionPlayer.down) {
+            if (b_carMoov == false && pos_Blue_car == me_positionPlayer.down) {
                 animRuder.Play("ruderLeft");
                 StartCoroutine("f_goToCenter");
             }
         });
         GameObject.Find("ButtonRightSideRul").GetComponent<Button>().onClick.AddListener(() => {
-            if (pos_Blue_car == me_positionPlayer.center) {
+            if (b_carMoov == false && pos_Blue_car == me_positionPlayer.center) {
                 animRuder.Play("ruderRight");
                 StartCoroutine("f_goToDown");
             }
-            if (pos_Blue_car == me_positionPlayer.top) {
+            if (b_carMoov == false && pos_Blue_car == me_positionPlayer.top) {
                 animRuder.Play("ruderRight");
                 StartCoroutine("f_goToCenter");
             }

@@ -41,6 +41,19 @@ public class CarRoundTests
         Assert.DoesNotContain(trace.Skip(after), l => l.StartsWith("sound"));
     }
 
+    [Fact]
+    public void WheelWaitsForTheLaneChangeAndTheMenuTapEndsTheRound()
+    {
+        var road = Quiet();
+        Kit.Press("ButtonLeftSideRul");
+        EngineHost.Run(0.3f);
+        Kit.Press("ButtonRightSideRul");
+        EngineHost.Run(5);
+        Assert.Equal(c_Second.me_positionPlayer.top, road.pos_Blue_car);
+        Kit.Tap("MenuSign");
+        Assert.True(GameObject.Find("Result").activeSelf);
+    }
+
     /// <summary>Seed 2: car 1 takes the top lane, car 2 the player's lane (center).</summary>
     static c_Second CarsOneAndTwo()
     {

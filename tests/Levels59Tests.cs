@@ -208,6 +208,20 @@ public class Levels59Tests
     }
 
     [Fact]
+    public void Scene8_DishPlacedAgainWhileItFliesHome_ReachesItsSlot()
+    {
+        Play.Fresh("Scene8");
+        StartScene8();
+        var dish = FreeDish(true);
+        Tap(dish);
+        EngineHost.Run(0.5f);
+        Board(new[] { dish });
+        Tap(dish);
+        var slot = Scene8_Podnos.instance.list_PodnosFoodPlace.Single(s => s.currentFood == dish);
+        Assert.True(EngineHost.RunUntil(() => Vector2.Distance(dish.transform.position, slot.positionOnPodnos.position) < 0.01f, 5));
+    }
+
+    [Fact]
     public void Scene8_SecondVisit_RemovedDishGetsHome_OldSceneHearsNoTray_GeorgeTakesNoDishThatIsNotFree()
     {
         var trace = Play.Fresh("Scene8");

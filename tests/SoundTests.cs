@@ -37,6 +37,18 @@ public class SoundTests
     }
 
     [Fact]
+    public void LinesQueuedInASceneLeftMidLineDoNotHoldUpTheNextScene()
+    {
+        var trace = Play.Fresh("Scene11ValleyBall");
+        EngineHost.Step();
+        SoundEffectsController.Play_By_Name_Delayed("missball");
+        SoundEffectsController.Play_By_Name_Delayed("again");
+        EngineHost.LoadScene("Scene6");
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Scene7", 20));
+        Assert.True(Play.Heard(trace, "hp-35"));
+    }
+
+    [Fact]
     public void MachineLanguageUntilChosenThenTheChoiceReplacesTheClipsAndOutlivesTheRun()
     {
         var culture = CultureInfo.CurrentCulture;
