@@ -290,7 +290,7 @@ public class Scene10 : MonoBehaviour
 
 		yield return new WaitForSeconds(0.3f);
 
-		StartCoroutine(StaticParams.Photo("Scene9", "Scene11"));
+		StartCoroutine(StaticParams.Photo("Scene9", "Scene11ValleyBall"));
 		yield break;
 	}
 	IEnumerator JoyEffect(PlayerController _pc)

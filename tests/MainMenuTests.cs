@@ -23,7 +23,7 @@ public class MainMenuTests
     public void AgeFivePlus_StoresHardControl_OpensTheMap_AndTheNextSceneOpensTwoSecondsAfterItsPathIsShown()
     {
         var trace = Play.Fresh("MainMenu", 1, ("Scene1_passed", 1), ("Scene2", 1));
-        EngineHost.Step();
+        EngineHost.Run(2);   // the book waits on its cover for a late press
         Kit.Press("ButtonAge5");
         Assert.Equal(0, PlayerPrefs.GetInt("controlIsHard"));
         var lastStep = Helpers.Find("WayScene2").transform.GetChild(2).gameObject;
@@ -36,15 +36,15 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void AgeTwoPlus_StoresEasyControl_AndTappingAnOpenPhotoLoadsItsScene()
+    public void AgeTwoPlus_StoresEasyControl_ThePageTurnHidesTheFamily_AndTappingAnOpenPhotoLoadsItsScene()
     {
-        Play.Fresh("MainMenu");
+        Play.Fresh("MainMenu", 1, ("Scene5", 1));
         EngineHost.Step();
         Kit.Press("ButtonAge2");
         Assert.Equal(1, PlayerPrefs.GetInt("controlIsHard"));
-        EngineHost.Run(1);
-        Kit.Tap("Scene_1");
-        Assert.Equal("Scene1", EngineHost.ActiveScene);
+        EngineHost.Run(1.5f);
+        Kit.Tap("Scene_5");   // Pepa stood over this photo until the page turned
+        Assert.Equal("Scene5", EngineHost.ActiveScene);
     }
 
     [Fact]
@@ -59,6 +59,22 @@ public class MainMenuTests
         Assert.True(Vector3.Distance(photo.position, GameObject.Find("Scene1_photoPos").transform.position) < 0.05f);
         Assert.Equal(1, PlayerPrefs.GetInt("Scene1_passed"));
         Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Scene2", 10));
+    }
+
+    [Fact]
+    public void AfterTheMatch_Level11ShowsPassed_ItsPhotoLandsOnItsOwnSpot_AndScene12OpensOnce()
+    {
+        var trace = Play.Fresh("Scene11ValleyBall", 1, Play.PassedTo8.Concat(new[] { ("Scene9_passed", 1), ("Scene11ValleyBall", 1) }).ToArray());
+        Assert.True(EngineHost.RunUntil(() => GameObject.Find("Scene11ValleyBall_isPhoto") != null, 60));
+        var photo = GameObject.Find("Scene11ValleyBall_isPhoto").transform;
+        var spot = Helpers.Find("Scene_11ValleyBall").transform.Find("Scene11ValleyBall_photoPos");
+        EngineHost.Run(4);
+        Assert.True(Vector3.Distance(photo.position, spot.position) < 0.05f);
+        Assert.Equal(new Color32(255, 255, 255, 255), (Color32)spot.GetComponent<SpriteRenderer>().color);
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Scene12", 10));
+        EngineHost.Run(1);
+        Assert.Equal(new[] { "load Scene12" }, trace.SkipWhile(l => l != "load MainMenu").Where(l => l.StartsWith("load ") && l != "load MainMenu"));
+        Play.NoException(trace);
     }
 
     [Fact]

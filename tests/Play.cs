@@ -21,6 +21,10 @@ static class Play
         return Kit.Start(scene, seed);
     }
 
+    /// <summary>The map's levels 1 to 8 passed.</summary>
+    public static readonly (string key, int value)[] PassedTo8 =
+        { ("Scene1_passed", 1), ("Scene2_passed", 1), ("Scene3_passed", 1), ("Scene5_passed", 1), ("Scene6_passed", 1), ("Scene8_passed", 1) };
+
     /// <summary>Pepa's "no" to a wrong drop, and the family's lines for a wrong pick.</summary>
     public static readonly string[] NoLines = { "hp-16", "hp-17", "hp-18" },
         WrongLines = { "hp-38", "hp-39", "hp-40", "hp-48", "hp-49", "hp-50", "hp-51" };

@@ -28,7 +28,7 @@ public class Scene10Tests
     [Fact]
     public void SwipeOnTheArrowScoresAndTheWinnerTopsThePodiumBeforeTheMenuPhoto()
     {
-        var trace = Play.Fresh("Scene10");
+        var trace = Play.Fresh("Scene10", 1, Play.PassedTo8.Append(("Scene9", 1)).ToArray());
         ToFirstDive();
         var arrow = GameObject.Find("TaskRaw").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
         string direction = new[] { "up", "down", "left", "right" }.First(d => arrow.IsName("TaskRaw" + char.ToUpper(d[0]) + d.Substring(1)));
@@ -36,7 +36,8 @@ public class Scene10Tests
 
         Assert.Equal("Hippo_mama", TopStep(trace));
         Assert.True(int.Parse(GameObject.Find("TextPoints_1").GetComponent<TextMesh>().text) >= 10);
-        Play.Passed(trace, "Scene9", "Scene11", 30);
+        Play.Passed(trace, "Scene9", "Scene11ValleyBall", 30);
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Scene11ValleyBall", 10));
         Assert.Contains("sound hp-75", trace);
     }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 public static class MainMenuScene
 {
     /// <summary>The map's levels in unlock order, as the levels' Photo calls name them.</summary>
-    public static readonly string[] Levels = { "1", "2", "3", "5", "6", "8", "9", "11", "12" };
+    public static readonly string[] Levels = { "1", "2", "3", "5", "6", "8", "9", "11ValleyBall", "12" };
 
     [Scene("MainMenu")]
     public static void Build()
@@ -13,7 +13,9 @@ public static class MainMenuScene
         Kit.Obj("SoundEffects").AddComponent<SoundEffectsController>();
 
         var book = Kit.Obj("Book_Menu");
-        Kit.Anim(book, ("Start_book_menu", 1f, "EventAnimEnded"), ("Close_book_menu", 1f, null), ("BookOpenedIdle", 0, null));
+        // The book waits on its cover until the game plays the opening, which turns the page halfway through.
+        Kit.Anim(book, ("BookClosedIdle", 0, null), ("Start_book_menu", 1f, "EventAnimEnded"), ("Close_book_menu", 1f, null), ("BookOpenedIdle", 0, null))
+            .AddEvent("Start_book_menu", 0.5f, "MainMenuBookPageMiddlePos");
         book.AddComponent<OnAnimatorEvents>();
         var page = Kit.Obj("List_1", book);
         Kit.Anim(Kit.Obj("Foto")).gameObject.SetActive(false);
@@ -41,9 +43,6 @@ public static class MainMenuScene
             way.AddComponent<MenuWay>();
             menu.mas_levelsSequence[i] = new MainMenuController.MenuLevelParams { goSceneElement = photo };
         }
-        // The volleyball scene files its photo under its own name.
-        Kit.Obj("Scene11ValleyBall_photoPos", page, 6, 1.5f).AddComponent<SpriteRenderer>();
-        Kit.Obj("Scene11ValleyBall_isPhoto", page).AddComponent<SpriteRenderer>().gameObject.SetActive(false);
 
         Kit.Obj("Way_Pepa", page, -2, -2);
         Kit.Obj("Way_George", page, -1, -2);

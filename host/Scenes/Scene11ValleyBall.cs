@@ -16,9 +16,7 @@ public static class Scene11ValleyBallScene
     public static void Sounds() =>
         Kit.Clips("Sounds/CommonSounds", 0.5f, "gip1", "gip2", "gip3", "delw1", "delw2", "delw3", "missball", "again", "count", "menu2");
 
-    // Scene10's Photo opens the map level "Scene11", whose photo loads the scene of that name: the match.
     [Scene("Scene11ValleyBall")]
-    [Scene("Scene11")]
     public static void Build()
     {
         var camera = Kit.Camera();

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Animator; not the real UnityEngine. No clips play: the host gives a state a
-// length and the name of the method its animation event calls (SetState); the Animator counts the
-// state's time on the frame loop and sends that message when the state has played its length.
+// length and the names of the methods its animation events call (SetState, AddEvent); the Animator
+// counts the state's time on the frame loop and sends each message when the state reaches its time.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,14 +23,14 @@ namespace UnityEngine
 		public bool applyRootMotion;
 
 		readonly Dictionary<string, float> lengths = new Dictionary<string, float>();
-		readonly Dictionary<string, string> endMessages = new Dictionary<string, string>();
+		readonly Dictionary<string, List<KeyValuePair<float, string>>> events = new Dictionary<string, List<KeyValuePair<float, string>>>();
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 		readonly HashSet<string> triggers = new HashSet<string>();
 
 		string state;
 		float stateTime;
-		bool endSent;
+		int eventsSent;
 		bool stopped;
 
 		// host-only, not Unity's: the state lasts `length` seconds, then gameObject.SendMessage(endMessage)
@@ -38,8 +38,17 @@ namespace UnityEngine
 		public void SetState(string state, float length, string endMessage = null)
 		{
 			lengths[state] = length;
-			endMessages[state] = endMessage;
+			if (endMessage != null) AddEvent(state, length, endMessage);
 			if (this.state == null) Play(state);
+		}
+
+		// host-only, not Unity's: `time` seconds into the state, gameObject.SendMessage(message) runs once.
+		public void AddEvent(string state, float time, string message)
+		{
+			List<KeyValuePair<float, string>> list;
+			if (!events.TryGetValue(state, out list)) events[state] = list = new List<KeyValuePair<float, string>>();
+			list.Add(new KeyValuePair<float, string>(time, message));
+			list.Sort((a, b) => a.Key.CompareTo(b.Key));
 		}
 
 		// With the default normalizedTime the state already playing is not restarted.
@@ -49,7 +58,7 @@ namespace UnityEngine
 			if (stateName == state && float.IsNegativeInfinity(normalizedTime)) return;
 			state = stateName;
 			stateTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime * Length(stateName);
-			endSent = false;
+			eventsSent = 0;
 		}
 
 		public void Stop() { stopped = true; }
@@ -86,12 +95,10 @@ namespace UnityEngine
 		{
 			if (state == null || stopped) return;
 			stateTime += Time.deltaTime * speed;
-			string msg;
-			if (!endSent && lengths.ContainsKey(state) && stateTime >= lengths[state])
-			{
-				endSent = true;
-				if (endMessages.TryGetValue(state, out msg) && msg != null) gameObject.SendMessage(msg);
-			}
+			List<KeyValuePair<float, string>> list;
+			if (!events.TryGetValue(state, out list)) return;
+			for (string playing = state; state == playing && eventsSent < list.Count && stateTime >= list[eventsSent].Key; )
+				gameObject.SendMessage(list[eventsSent++].Value);
 		}
 	}
 }
