@@ -1,9 +1,11 @@
 // The start: plays Unity's part for one scene. It builds the scene, runs frames at a fixed step, plays the
 // command-line actions in order and follows scene loads, printing the trace: scene loads, sounds started,
-// Debug.Log lines and URLs opened, then the active scene and the PlayerPrefs that changed.
+// Debug.Log lines and URLs opened, then the active scene, the texts shown on active objects and the
+// PlayerPrefs that changed.
 //   dotnet run --project host -- [SCENE] [tap NAME | drag NAME NAME | swipe DIR | press NAME | key KEY | wait S]...
 //   options: --seed N (Random seed, default 1), --time S (game seconds run after the last action, default 60;
-//   a run stops early once a level's chain is back in the menu and the menu has opened the next scene)
+//   a run stops early once a level's chain is back in the menu after the last action and the menu has opened
+//   the next scene)
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,11 +35,12 @@ public static class Program
             var trace = Kit.Start(scene, seed, Console.WriteLine);
             EngineHost.Step();
             for (int i = first; i < words.Count;) i += Kit.Act(words.ToArray(), i);
-            // Run on until the time is up, or until a level's chain has come back to the menu and the
-            // menu has opened the next scene.
+            // Run on until the time is up, or until a level's chain has come back to the menu after the
+            // last action and the menu has opened the next scene.
+            int from = Math.Max(1, trace.Count);
             EngineHost.RunUntil(() =>
             {
-                int menu = trace.FindIndex(1, l => l == "load MainMenu");
+                int menu = trace.FindIndex(from, l => l == "load MainMenu");
                 return menu > 0 && trace.Skip(menu + 1).Any(l => l.StartsWith("load "));
             }, time);
         }
@@ -49,6 +52,11 @@ public static class Program
         finally
         {
             Console.WriteLine("scene " + EngineHost.ActiveScene);
+            foreach (var c in UnityEngine.Object.FindObjectsOfType<Component>())
+            {
+                string text = c is UnityEngine.UI.Text t && t.enabled ? t.text : c is TextMesh m ? m.text : null;
+                if (!string.IsNullOrEmpty(text)) Console.WriteLine("text " + c.name + ": " + text.Replace("\n", "\\n"));
+            }
             foreach (var p in PlayerPrefs.Entries)
                 if (!before.TryGetValue(p.Key, out var old) || old != p.Value) Console.WriteLine("pref " + p.Key + "=" + p.Value);
         }

@@ -8,7 +8,7 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>Marks a static method that builds the named scene.</summary>
-[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+[AttributeUsage(AttributeTargets.Method)]
 public class SceneAttribute : Attribute
 {
     public readonly string Name;
@@ -180,6 +180,30 @@ public static class Kit
         return go;
     }
 
+    /// <summary>An active object by exact name that a touch at its own spot reaches, waiting up to maxWait
+    /// seconds for one: the spot is on the screen, and the top 2D collider there (as Physics2D.Raycast picks
+    /// it) or the nearest 3D box on the camera's ray is its own; an object with no collider is a plain spot.</summary>
+    public static GameObject Reach(string name, float maxWait = 30)
+    {
+        GameObject go = null;
+        EngineHost.RunUntil(() => (go = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
+            .FirstOrDefault(g => g.name == name && Reaches(g))) != null, maxWait);
+        if (go == null) throw new InvalidOperationException("no active object named " + name + " that a touch reaches");
+        return go;
+    }
+
+    static bool Reaches(GameObject go)
+    {
+        Vector3 screen = ScreenOf(go);
+        if (screen.x < 0 || screen.x > Screen.width || screen.y < 0 || screen.y > Screen.height) return false;
+        var cam = UnityEngine.Camera.main;
+        if (go.GetComponent<Collider2D>() != null)
+            return Physics2D.Raycast(cam.ScreenToWorldPoint(screen), Vector2.zero).collider?.gameObject == go;
+        if (go.GetComponent<BoxCollider>() != null)
+            return Physics.Raycast(cam.ScreenPointToRay(screen), out var hit) && hit.collider.gameObject == go;
+        return true;
+    }
+
     /// <summary>The screen point over an object: its collider's centre, else its position.</summary>
     public static Vector3 ScreenOf(GameObject go)
     {
@@ -191,7 +215,7 @@ public static class Kit
         return UnityEngine.Camera.main.WorldToScreenPoint(world);
     }
 
-    public static void Tap(string name) => TapAt(ScreenOf(Wait(name)));
+    public static void Tap(string name) => TapAt(ScreenOf(Reach(name)));
 
     public static void TapAt(Vector3 screen)
     {
@@ -215,7 +239,7 @@ public static class Kit
         EngineHost.Step();
     }
 
-    public static void Drag(string from, string to) => DragScreen(ScreenOf(Wait(from)), ScreenOf(Wait(to)));
+    public static void Drag(string from, string to) => DragScreen(ScreenOf(Reach(from)), ScreenOf(Reach(to)));
 
     public static void Swipe(string direction)
     {
@@ -235,7 +259,7 @@ public static class Kit
     {
         var button = Wait(name).GetComponent<UnityEngine.UI.Button>();
         if (button == null) throw new InvalidOperationException(name + " has no UI Button");
-        button.onClick.Invoke();
+        if (button.interactable) button.onClick.Invoke();
         EngineHost.Step();
     }
 

@@ -132,7 +132,7 @@ public class Scene8: MonoBehaviour {
     }
 
     void RandomizeFood() {
-        System.Random rng = new System.Random();
+        System.Random rng = new System.Random(UnityEngine.Random.Range(0, int.MaxValue));
         // Sorting by random keys gives a random order of all indices, each used exactly once.
         int[] rndArray = Enumerable.Range(0, list_FoodSource.Count).OrderBy(n => rng.Next()).ToArray();
 

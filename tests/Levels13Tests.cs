@@ -36,6 +36,18 @@ public class Levels13Tests
         Assert.Contains("load Scene2_End", trace);
     }
 
+    [Fact]
+    public void Scene2_ACoinTappedByNameTwice_TheSecondTapTakesTheFreshCoinAtHome()
+    {
+        var trace = Play.Fresh("Scene2", 3, ("controlIsHard", 1));
+        EngineHost.Run(4);
+        foreach (var coin in new[] { "Coin5", "Coin2", "Coin1" }) Kit.Tap(coin);
+        EngineHost.Run(1);
+        Kit.Tap("Coin1");   // the price is 9: the paid Coin1 lies in the slot, a fresh one at home
+        Assert.Equal("OK!", GameObject.Find("TextCurrentDeposit").GetComponent<TextMesh>().text);
+        Play.Passed(trace, "Scene2", "Scene3");
+    }
+
     /// <summary>Waits for the round, drags every piece onto its slot, waits for the round to end.</summary>
     static void PlayRound(Scene4 game)
     {
