@@ -82,21 +82,24 @@ public class c_Second : MonoBehaviour {
 
 
         GameObject.Find("ButtonLeftSideRul").GetComponent<Button>().onClick.AddListener(() => {
-            if (b_carMoov == false && pos_Blue_car == me_positionPlayer.center ) {
+            // The wheel acts only while the car is not changing lanes, as the menu tap waits for.
+            if (b_carMoov == true) return;
+            if (pos_Blue_car == me_positionPlayer.center ) {
                 animRuder.Play("ruderLeft");
                 StartCoroutine("f_goToTop");
             }
-            if (b_carMoov == false && pos_Blue_car == me_positionPlayer.down) {
+            if (pos_Blue_car == me_positionPlayer.down) {
                 animRuder.Play("ruderLeft");
                 StartCoroutine("f_goToCenter");
             }
         });
         GameObject.Find("ButtonRightSideRul").GetComponent<Button>().onClick.AddListener(() => {
-            if (b_carMoov == false && pos_Blue_car == me_positionPlayer.center) {
+            if (b_carMoov == true) return;
+            if (pos_Blue_car == me_positionPlayer.center) {
                 animRuder.Play("ruderRight");
                 StartCoroutine("f_goToDown");
             }
-            if (b_carMoov == false && pos_Blue_car == me_positionPlayer.top) {
+            if (pos_Blue_car == me_positionPlayer.top) {
                 animRuder.Play("ruderRight");
                 StartCoroutine("f_goToCenter");
             }

@@ -183,6 +183,16 @@ public class Levels59Tests
         Kit.Tap("Close");
     }
 
+    /// <summary>A wanted dish put on the tray, sent back from the board and the board closed at once.</summary>
+    static Scene8_Food DishSentBack()
+    {
+        var dish = FreeDish(true);
+        Tap(dish);
+        EngineHost.Run(0.5f);
+        Board(new[] { dish });
+        return dish;
+    }
+
     [Fact]
     public void Scene8_SixMenuDishesOnTheTray_WrongOneSentBack_EndsInThePhoto()
     {
@@ -212,10 +222,7 @@ public class Levels59Tests
     {
         Play.Fresh("Scene8");
         StartScene8();
-        var dish = FreeDish(true);
-        Tap(dish);
-        EngineHost.Run(0.5f);
-        Board(new[] { dish });
+        var dish = DishSentBack();
         Tap(dish);
         var slot = Scene8_Podnos.instance.list_PodnosFoodPlace.Single(s => s.currentFood == dish);
         Assert.True(EngineHost.RunUntil(() => Vector2.Distance(dish.transform.position, slot.positionOnPodnos.position) < 0.01f, 5));
@@ -228,11 +235,7 @@ public class Levels59Tests
         EngineHost.Run(1);
         EngineHost.LoadScene("Scene8");
         StartScene8();
-        // A dish put on the tray, sent back from the board and the board closed at once.
-        var dish = FreeDish(true);
-        Tap(dish);
-        EngineHost.Run(0.5f);
-        Board(new[] { dish });
+        var dish = DishSentBack();
         Assert.True(EngineHost.RunUntil(() => Vector2.Distance(dish.transform.position, dish.defaultPosition.position) < 0.05f, 5));
         Assert.DoesNotContain(trace, l => l.Contains("couldn't be started"));
 
