@@ -55,7 +55,7 @@ public static class Program
             foreach (var c in UnityEngine.Object.FindObjectsOfType<Component>())
             {
                 string text = c is UnityEngine.UI.Text t && t.enabled ? t.text : c is TextMesh m ? m.text : null;
-                if (!string.IsNullOrEmpty(text)) Console.WriteLine("text " + c.name + ": " + text.Replace("\n", "\\n"));
+                if (!string.IsNullOrEmpty(text)) Console.WriteLine("text " + (c.transform.parent != null ? c.transform.parent.name + "/" : "") + c.name + ": " + text.Replace("\n", "\\n"));
             }
             foreach (var p in PlayerPrefs.Entries)
                 if (!before.TryGetValue(p.Key, out var old) || old != p.Value) Console.WriteLine("pref " + p.Key + "=" + p.Value);

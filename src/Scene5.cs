@@ -67,7 +67,7 @@ public class Scene5 : MonoBehaviour
         pig_Controller.animPlayer.SetBool("Push", true);
 
         //create randomness
-        System.Random rnd = new System.Random();
+        System.Random rnd = new System.Random(UnityEngine.Random.Range(0, int.MaxValue));
 
         //randomize order of things configuration
         var ts = (from n in Enumerable.Range(0, list_Scene5_PodnosParams.Count)

@@ -67,6 +67,25 @@ public class Levels59Tests
         Play.NoException(trace);
     }
 
+    [Fact]
+    public void Scene5_FromTheCommandLine_TheSeedRepeatsTheCorridor_AndEachPlateIsNamedByItsRoom()
+    {
+        string[] Plates(int seed)
+        {
+            var output = new System.IO.StringWriter();
+            var console = System.Console.Out;
+            System.Console.SetOut(output);
+            try { Program.Main(new[] { "Scene5", "--seed", seed.ToString(), "--time", "1" }); }
+            finally { System.Console.SetOut(console); }
+            return output.ToString().Split('\n').Where(l => l.StartsWith("text Room_")).ToArray();
+        }
+        Play.Fresh("Scene5");
+        var plates = Plates(4);
+        Assert.Equal(6, plates.Count(l => l.Contains("/Number room: ")));
+        Assert.Equal(plates, Plates(4));
+        Assert.NotEqual(plates, Plates(5));
+    }
+
     // ---- Scene7 and the outfit --------------------------------------------------------------------------
 
     /// <summary>Plays Scene7's four turns by tapping each one's two wanted clothes (first a wrong one, once);
