@@ -79,7 +79,7 @@ public class Levels59Tests
             finally { System.Console.SetOut(console); }
             return output.ToString().Split('\n').Where(l => l.StartsWith("text Room_")).ToArray();
         }
-        Play.Fresh("Scene5");
+        Play.Fresh("Scene5");   // the runs below then save to the tests' own, emptied PlayerPrefs file
         var plates = Plates(4);
         Assert.Equal(6, plates.Count(l => l.Contains("/Number room: ")));
         Assert.Equal(plates, Plates(4));
