@@ -773,13 +773,13 @@ public class c_Second : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Picks the first lane that is free and is not the player's lane, in the order top, center,
-    /// down. It frees the flag of car 2's current lane and claims the new one. When no lane
-    /// qualifies it does nothing, and car 2 is left without a running routine.
+    /// Picks the first lane that is free and is neither the player's lane nor car 1's, in the order
+    /// top, center, down. It frees the flag of car 2's current lane and claims the new one. When no
+    /// lane qualifies it does nothing, and car 2 is left without a running routine.
     /// </summary>
     public IEnumerator f_goAWAYmiss3Car() {
         StopCoroutine("f_checkFreeWay2");
-        if (b_street1Use == false && pos_Blue_car != me_positionPlayer.top) {
+        if (b_street1Use == false && pos_Blue_car != me_positionPlayer.top && pos_Mission_car != me_positionPlayer.top) {
             b_carChengeStreet = true;
             if (pos_Mission_car2 == me_positionPlayer.top)
                 b_street1Use = false;
@@ -791,7 +791,7 @@ public class c_Second : MonoBehaviour {
             StartCoroutine("f_misCar2toTOp");
             StopCoroutine("f_goAWAYmiss3Car");
             yield return null;
-        } else if (b_street2Use == false && pos_Blue_car != me_positionPlayer.center) {
+        } else if (b_street2Use == false && pos_Blue_car != me_positionPlayer.center && pos_Mission_car != me_positionPlayer.center) {
             b_carChengeStreet = true;
             if (pos_Mission_car2 == me_positionPlayer.top)
                 b_street1Use = false;
@@ -803,7 +803,7 @@ public class c_Second : MonoBehaviour {
             StartCoroutine("f_misCar2toCenter");
             StopCoroutine("f_goAWAYmiss3Car");
             yield return null;
-        } else if (b_street3Use == false && pos_Blue_car != me_positionPlayer.down) {
+        } else if (b_street3Use == false && pos_Blue_car != me_positionPlayer.down && pos_Mission_car != me_positionPlayer.down) {
             b_carChengeStreet = true;
             if (pos_Mission_car2 == me_positionPlayer.top)
                 b_street1Use = false;
