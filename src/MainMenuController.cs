@@ -515,6 +515,8 @@ public class MainMenuController:MonoBehaviour
 	{
 		try
 		{
+			if (ieWayPlay != null)
+				StopCoroutine(ieWayPlay);
 			ieWayPlay = WayPlay();
 			if (ieWayPlay != null)
 				StartCoroutine(ieWayPlay);

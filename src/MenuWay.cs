@@ -27,6 +27,8 @@ public class MenuWay:MonoBehaviour
 	IEnumerator curIeOpen;
 	public void ShowPath(float _delay)
 	{
+		if (curIeOpen != null)
+			StopCoroutine(curIeOpen);
 		isUnlockingNow = true;
 		curIeOpen = IeOpen(_delay);
 		StartCoroutine(curIeOpen);
