@@ -42,8 +42,12 @@ public class AssetBundleLoader : MonoBehaviour
 		www = WWW.LoadFromCacheOrDownload (url, version);
 		yield return www;
 		Debug.Log ("Loaded ");
-		if (www.error != null)
-			throw new Exception ("WWW download had an error: " + www.error);
+		if (www.error != null) {
+			string error = www.error;
+			www.Dispose ();
+			www = null;
+			throw new Exception ("WWW download had an error: " + error);
+		}
 		AssetBundle assetBundle = www.assetBundle;
 		assetBundle.LoadAllAssets ();
 
@@ -58,11 +62,16 @@ public class AssetBundleLoader : MonoBehaviour
 
 		// Unload(false) frees the bundle but keeps the loaded clips usable in the list.
 		assetBundle.Unload (false);
+		www.Dispose ();
+		www = null;
 
 		Destroy (gameObject);
 	}
 	void OnGUI ()
 	{
+		// Nothing to show before the download starts (Caching not ready yet) or once it is over.
+		if (www == null)
+			return;
 		int percent = (int)(www.progress * 100);
 		GUI.Label (new Rect (50, 50, 50, 50), System.Convert.ToString (percent));
 	}
