@@ -1,6 +1,11 @@
+using System;
 using System.Linq;
+using System.Reflection;
+using Assets._Scripts.All;
 using Assets._Scripts.Game;
+using Assets._Scripts.Menu;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class VolleyballTests
@@ -37,7 +42,11 @@ public class VolleyballTests
         var trace = Play.Fresh("Scene11ValleyBall");
         UntilReturned();
         if (tap)
+        {
             foreach (var name in Scene11ValleyBallScene.Family) Kit.Tap(name);
+            // Each tap moves the selection: only the last member tapped shows the select effect.
+            Assert.Equal(new[] { "Papa" }, Game.Interface.PepasFamily.Where(m => m._effect.gameObject.activeSelf).Select(m => m.name));
+        }
         UntilOverDolphins();
         Assert.Equal(tap ? 0 : 1, Game.Score.SecondPlayer);
         Assert.Equal(!tap, trace.Contains("sound missball"));
@@ -76,6 +85,39 @@ public class VolleyballTests
         Assert.NotEqual(held, Ball.position);
         Assert.Null(GameObject.Find("PauseContent"));
         Assert.True(pauseCollider.enabled);
+    }
+
+    [Fact]
+    public void WinTextShowsAgainAfterARestartFromThePausePanel()
+    {
+        Play.Fresh("Scene11ValleyBall");
+        // The scene's steps start the match, then leave for the menu at five; without them the match itself is played twice.
+        EngineHost.Step();
+        UnityEngine.Object.FindObjectOfType<SceneValleyController>().enabled = false;
+        var text = Game.Interface.WinPanel.Text;
+        Assert.True(EngineHost.RunUntil(() => Game.Score.IsWin(), 40));
+        EngineHost.Run(2.5f);
+        Assert.False(text.enabled);
+        Kit.Tap("PauseButton");
+        Kit.Press("ButtonPlayRestart");
+        Assert.False(Game.Score.IsWin());
+        Assert.True(EngineHost.RunUntil(() => Game.Score.IsWin(), 40));
+        Assert.True(text.enabled);
+        Assert.Equal(1f, text.color.a);
+    }
+
+    [Fact]
+    public void ExitPanelFollowsALocaleChangeAfterTheSceneIsLoadedAgain()
+    {
+        Play.Fresh("Scene11ValleyBall");
+        EngineHost.Run(1);
+        SceneManager.LoadScene("Scene11ValleyBall");
+        EngineHost.Run(1);
+        // Nothing in the game switches the locale yet, so the test raises Localization's event itself.
+        var change = (Action<Local>)typeof(Localization).GetField("OnLocalizationChange", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        Assert.Single(change.GetInvocationList());
+        change(Local.FRA);
+        Assert.Equal("Sortie?", UnityEngine.Object.FindObjectOfType<ExitPanel>().Text.text);
     }
 
     [Fact]

@@ -109,9 +109,9 @@ namespace Assets._Scripts.Game
         public override void BallSelect()
         {
             _animator.Play(AnimationState.Active.ToString());
-            // Only members that are NonActive are told to unselect; the member being selected
+            // The member selected before this one is told to unselect; the member being selected
             // becomes Active.
-            foreach (var unActiveMember in _familyMembers.Where(p => p.State == PlayerState.NonActive && p != this))
+            foreach (var unActiveMember in _familyMembers.Where(p => p.State == PlayerState.Active && p != this))
             {
                 unActiveMember.UnSelect();
             }

@@ -21,6 +21,10 @@ namespace Assets._Scripts.Menu
             TextInit(Localization.Local);
             Localization.OnLocalizationChange += TextInit;
         }
+        void OnDestroy()
+        {
+            Localization.OnLocalizationChange -= TextInit;
+        }
         void TextInit(Local local)
         {
             string name;
