@@ -117,8 +117,8 @@ public class CameraController : MonoBehaviour
 	public void StopFollow()
 	{
 		// The last followed position becomes the fixed target, so the camera settles there instead
-		// of jumping back to an older target.
-		posTarget = trFollowFarget.transform.position;
+		// of jumping back to an older target; with the followed object gone it settles where it is.
+		posTarget = trFollowFarget ? trFollowFarget.transform.position : transform.position;
 		needFollow = false;
 	}
 

@@ -12,8 +12,9 @@ public class OnAnimatorEvents:MonoBehaviour
 
 	public void EventAnimEnded ()
 	{
-		// Raises the static event. With no subscriber it throws NullReferenceException.
-		OnAnimationEnded ();
+		// Raises the static event; with no subscriber nothing happens.
+		if (OnAnimationEnded != null)
+			OnAnimationEnded ();
 	}
 
 	public void Scene8_MenuEnded ()

@@ -36,11 +36,10 @@ namespace Assets._Scripts.Game.Panels
         public void ShowPanel(Collider2D sender)
         {
             sender.enabled = false;
-            // The handler re-enables the collider on hide and then unsubscribes its own first
-            // part, so later hides do not touch this sender again.
+            // The handler re-enables the collider on hide and then unsubscribes both its parts,
+            // so later hides do not touch this sender again.
             System.Action del = () => sender.enabled = true;
-            System.Action enableSender = del;
-            del += () => OnHide -= enableSender;
+            del += () => OnHide -= del;
             OnHide += del;
 
             ScoreText.text = VolleyballController.Instance.Score.ToString(CrossSetings.MenuSetings.IsSingle ? 0 : Code.Score.Parameters.Parameters1);
