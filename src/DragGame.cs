@@ -111,10 +111,9 @@ public class DragGame : MonoBehaviour
 					hit = uray.transform;
 					if (hit) {
 
-						// With isGetByName the match is by name substring, but DragGame_Child is
-						// still read afterwards, so a matching object without that component
-						// throws here.
-						if (((isGetByName) ? (hit.name.Contains (nameChild)) : (hit.GetComponent<DragGame_Child> ())) && !hit.GetComponent<DragGame_Child> ().busyBack) {
+						// With isGetByName the match is by name substring; an object of that name
+						// without DragGame_Child is no piece, so it is not picked up.
+						if (((isGetByName) ? (hit.name.Contains (nameChild) && hit.GetComponent<DragGame_Child> ()) : (hit.GetComponent<DragGame_Child> ())) && !hit.GetComponent<DragGame_Child> ().busyBack) {
 							pressed = true;
 
 							// The collider is switched off during the drag so the release raycast
@@ -200,7 +199,7 @@ public class DragGame : MonoBehaviour
 					hit = uray.transform;
 					if (hit) {
 
-						if (((isGetByName) ? (hit.name.Contains (nameChild)) : (hit.GetComponent<DragGame_Child> ())) && !hit.GetComponent<DragGame_Child> ().busyBack) {
+						if (((isGetByName) ? (hit.name.Contains (nameChild) && hit.GetComponent<DragGame_Child> ()) : (hit.GetComponent<DragGame_Child> ())) && !hit.GetComponent<DragGame_Child> ().busyBack) {
 							DragGame_Parent foundPos = null;
 							bool isCorrectDrop = false;
 							// Searches every target in the scene and places the piece on the first

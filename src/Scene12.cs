@@ -628,7 +628,7 @@ public class Scene12 : MonoBehaviour {
 					this.hit = hit2D.transform;
 
 					if (this.hit) {
-						if (isGetByName ? this.hit.name.Contains(nameChild) : this.hit.GetComponent<DragGame_Child>()) {
+						if (isGetByName ? (this.hit.name.Contains(nameChild) && this.hit.GetComponent<DragGame_Child>()) : this.hit.GetComponent<DragGame_Child>()) {
 
 							if (this.hit.GetComponent<DragGame_Child>().busyBack == false) {
 								this.pressed = true;
@@ -855,7 +855,7 @@ public class Scene12 : MonoBehaviour {
 	}
 
 	IEnumerator SetLayer(DragGame_Child _DragGame_Child) {
-		yield return new WaitUntil (() => _DragGame_Child.isInMoveNow);
+		yield return new WaitWhile (() => _DragGame_Child.isInMoveNow);
 		_DragGame_Child.ReturnDefault__OrderInLayer ();
 		Debug.Log ("Princess was resqued!");
 	}
