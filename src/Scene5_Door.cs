@@ -150,8 +150,9 @@ public class Scene5_Door : MonoBehaviour
         if (soundEffect != string.Empty)
         {
             int hash = SoundEffectsController.Play_By_Name_Delayed(soundEffect, true);
-            // This wait continues while IsThisClipEnded returns true for the clip's hash.
-            while (SoundEffectsController.IsThisClipEnded(hash))
+            // This wait continues while the clip waits in the play queue behind another line or
+            // plays (IsThisClipEnded returns true for the current track's hash).
+            while (SoundEffectsController.IsThisClipEnded(hash) || SoundEffectsController.list_PlayQueue.Exists(c => c.GetHashCode() == hash))
             {
                 yield return new WaitForEndOfFrame();
             }

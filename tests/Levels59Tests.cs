@@ -68,6 +68,21 @@ public class Levels59Tests
     }
 
     [Fact]
+    public void Scene5_DoorTappedWhilePepaAsksForIt_ItsResidentIsHeardBeforePepa()
+    {
+        var trace = Play.Fresh("Scene5");
+        EngineHost.Step();
+        var door = Corridor()[0];
+        Assert.Equal(DoorType.bober, door.thisDoorType);   // the seed's first door: the beaver splashes (m-2)
+        WalkTo(door);
+        Assert.True(EngineHost.RunUntil(() => Play.Heard(trace, "hp-24"), 10));
+        int at = trace.Count;
+        Tap(door);
+        Assert.True(EngineHost.RunUntil(() => trace.Contains("log Message"), 20));
+        Assert.InRange(trace.IndexOf("sound m-2", at), at, trace.IndexOf("sound hp-30", at));
+    }
+
+    [Fact]
     public void Scene5_FromTheCommandLine_TheSeedRepeatsTheCorridor_AndEachPlateIsNamedByItsRoom()
     {
         string[] Plates(int seed)
