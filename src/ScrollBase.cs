@@ -258,8 +258,8 @@ public class ScrollBase : MonoBehaviour {
 
             #endregion
 
-            // dragX holds the x delta of the latest Moved touch and keeps that value between Moved
-            // events.
+            // dragX holds the x delta of the latest Moved touch and keeps that value until the next
+            // Moved or Stationary touch.
             if (bIsDragNow) {
                 //при драге
                 for (int i = 0; i < list_items.Count; i++) {
@@ -272,8 +272,8 @@ public class ScrollBase : MonoBehaviour {
 
                 //сброс при стопе драга
                 if (dragX == 0) {
-                    // Only a Moved event with zero x movement brings dragX to 0; one second of
-                    // that ends the drag and sets bIsSelectDone.
+                    // A Moved event with zero x movement or a finger held still brings dragX to 0;
+                    // one second of that ends the drag and sets bIsSelectDone.
                     dragTimer += Time.deltaTime;
                     if (dragTimer > 1.0f) {
                         dragTimer = 0.0f;
@@ -327,6 +327,11 @@ public class ScrollBase : MonoBehaviour {
                 // the following Update.
                 dragX = (touchPos - v3LastPos).x;
                 v3LastPos = touchPos;
+            }
+
+            //палец стоит
+            if (Input.GetTouch (0).phase == TouchPhase.Stationary) {
+                dragX = 0;
             }
 
             //отпускание пальца

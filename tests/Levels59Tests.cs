@@ -189,6 +189,28 @@ public class Levels59Tests
         Assert.All(Object.FindObjectsOfType<SmoothScroll>(), s => Assert.Equal(s.GetComponentInChildren<Entity>(true).forPepa, s.isNeedScroll));
     }
 
+    [Fact]
+    public void Scene7_Rack_DraggedSidewaysThenHeldStill_StopsUnderTheFinger()
+    {
+        var trace = Play.Fresh("Scene7");
+        Assert.True(EngineHost.RunUntil(() => Scene7.instance.game, 60));
+        var at = new Vector3(640, 600, 0);
+        for (int i = 0; i < 10; i++)
+        {
+            EngineHost.Pointer(at - new Vector3(20 * i, 0, 0), true);
+            EngineHost.Step();
+        }
+        // The finger stays down without moving: after a second the row stands still.
+        EngineHost.Run(1.5f);
+        var pieces = Object.FindObjectsOfType<SmoothScroll>();
+        var held = pieces.Select(p => p.transform.position.x).ToArray();
+        EngineHost.Run(0.5f);
+        Assert.Equal(held, pieces.Select(p => p.transform.position.x));
+        EngineHost.Pointer(at - new Vector3(180, 0, 0), false);
+        EngineHost.Step();
+        Play.NoException(trace);
+    }
+
     // ---- Scene8 -------------------------------------------------------------------------------------------
 
     static void StartScene8()
