@@ -294,6 +294,8 @@ public class Scene8_Podnos : MonoBehaviour {
     /// 0.05 threshold. Only after that does it become clickable again, on the Background layer.
     /// </summary>
     private IEnumerator OnFull(Transform _from, Transform _to){
+        // Food with no defaultPosition goes back to the trash point instead, as in RemoveFood.
+        Transform home = _from.GetComponent<Scene8_Food>().defaultPosition ? _from.GetComponent<Scene8_Food>().defaultPosition : trashPoint;
         StaticParams.SetLayer(_from, "up1");
         do {
             // With lerp factor deltaTime*7 at 60 fps, about 12% of the remaining distance is
@@ -303,9 +305,9 @@ public class Scene8_Podnos : MonoBehaviour {
         } while ( Vector2.Distance(_from.position, _to.position) > 0.5f );
 
         do{
-            _from.position = Vector2.Lerp(_from.position, _from.GetComponent<Scene8_Food>().defaultPosition.position, Time.deltaTime * 7f);
+            _from.position = Vector2.Lerp(_from.position, home.position, Time.deltaTime * 7f);
             yield return new WaitForEndOfFrame();
-        } while(Vector2.Distance(_from.position, _from.GetComponent<Scene8_Food>().defaultPosition.position) > 0.05f);
+        } while(Vector2.Distance(_from.position, home.position) > 0.05f);
         _from.GetComponent<BoxCollider2D>().enabled = true;
         StaticParams.SetLayer(_from, "Background");
     }

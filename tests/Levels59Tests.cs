@@ -285,6 +285,33 @@ public class Levels59Tests
     }
 
     [Fact]
+    public void Scene8_DishSentBackAfterItsTableWentAway_TakenOnAFullTray_ReturnsToTheTrash()
+    {
+        var trace = Play.Fresh("Scene8");
+        StartScene8();
+        var dish = FreeDish(true);
+        Tap(dish);
+        // The family walks on until the dish's table is left behind and removed; sent back, it goes to the trash.
+        Assert.True(EngineHost.RunUntil(() => !dish.defaultPosition, 60));
+        Board(new[] { dish });
+        var trash = GameObject.Find("TrashPoint").transform;
+        Assert.True(EngineHost.RunUntil(() => Vector2.Distance(dish.transform.position, trash.position) < 0.05f, 5));
+
+        // Wrong dishes fill the tray; then the free dish at the trash is put on it, as George's help does.
+        var slots = Scene8_Podnos.instance.list_PodnosFoodPlace;
+        Assert.True(EngineHost.RunUntil(() =>
+        {
+            if (FreeDish(false) is Scene8_Food junk) Tap(junk);
+            EngineHost.Run(0.5f);
+            return slots.All(s => s.currentFood);
+        }, 60));
+        Scene8_Podnos.instance.PlaceFood(dish);
+        Assert.True(EngineHost.RunUntil(() => dish.GetComponent<BoxCollider2D>().enabled, 5));
+        Assert.True(Vector2.Distance(dish.transform.position, trash.position) < 0.05f);
+        Play.NoException(trace);
+    }
+
+    [Fact]
     public void Scene8_SecondVisit_RemovedDishGetsHome_OldSceneHearsNoTray_GeorgeTakesNoDishThatIsNotFree()
     {
         var trace = Play.Fresh("Scene8");
