@@ -82,7 +82,7 @@ public class EntityController : MonoBehaviour
 		list_CloudEntities.Clear();
 
 		foreach (Entity item in _pc.GetComponent<EntityPlayer>().list_MyWantedEntities) {
-			GameObject go = (GameObject)Instantiate(item.gameObject, CloudEntityPos.position + (Vector3)item.deltaPosCloud, Quaternion.Euler(0f, 0f, item.angleRotationCloud));
+			GameObject go = Instantiate(item.gameObject, CloudEntityPos.position + (Vector3)item.deltaPosCloud, Quaternion.Euler(0f, 0f, item.angleRotationCloud));
 			go.SetActive(goCloud.activeInHierarchy);
 			go.GetComponent<Collider2D>().enabled = false;
 			go.transform.parent = CloudEntityPos;

@@ -78,7 +78,7 @@ public class EntityPlayer : MonoBehaviour
 		for (int i = 0; i < mas.Length; i++) {
 			string key = playerKey((EntityPart)i);
 			if (mas[i] && PlayerPrefs.HasKey(key)) {
-				GameObject go = (GameObject)Instantiate(Resources.Load<GameObject>("Scene7/" + PlayerPrefs.GetString(key)));
+				GameObject go = Instantiate(Resources.Load<GameObject>("Scene7/" + PlayerPrefs.GetString(key)));
 				PlaceCorrectEntityWithoutSave(go.GetComponent<Entity>());
 			}
 		}

@@ -197,10 +197,10 @@ public class MainMenuController:MonoBehaviour
 		mamaController.transform.parent = null;
 		papaController.transform.parent = null;
 
-		pepaController.transform.position = (Vector2)(new Vector2(-0.49462f, -0.29f));
-		georgeController.transform.position = (Vector2)(new Vector2(12.77972f, -2.89225f));
-		mamaController.transform.position = (Vector2)(new Vector2(13.55f, 0.49462f));
-		papaController.transform.position = (Vector2)(new Vector2(-13.8f, 2.87f));
+		pepaController.transform.position = new Vector2(-0.49462f, -0.29f);
+		georgeController.transform.position = new Vector2(12.77972f, -2.89225f);
+		mamaController.transform.position = new Vector2(13.55f, 0.49462f);
+		papaController.transform.position = new Vector2(-13.8f, 2.87f);
 
 		ButtonAge2.interactable = false;
 		ButtonAge4.interactable = false;

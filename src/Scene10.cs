@@ -471,7 +471,7 @@ public class Scene10 : MonoBehaviour
 	}
 	void TextEffect()
 	{
-		((Animator)TextPoints.GetComponent<Animator>()).Play("TextBloom");
+		TextPoints.GetComponent<Animator>().Play("TextBloom");
 	}
 
 	IEnumerator Tramplin(PlayerController _pc)
@@ -816,7 +816,7 @@ public class Scene10 : MonoBehaviour
 	/// </summary>
 	IEnumerator PushText(float _points)
 	{
-		var go = (GameObject)Instantiate(goSourceText, currentCharacter.transform.position, Quaternion.identity);
+		var go = Instantiate(goSourceText, currentCharacter.transform.position, Quaternion.identity);
 		yield return new WaitForEndOfFrame();
 		go.GetComponent<Scene10_Text>().SetPoints(_points, transform, TextPoints.transform);
 	}

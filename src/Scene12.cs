@@ -635,7 +635,7 @@ public class Scene12 : MonoBehaviour {
 
 								// The copy is loaded by the tapped object's name, so scene objects
 								// and prefabs must share names.
-								goDuplicate = Instantiate(Resources.Load<GameObject>("Scene12/" + this.hit.name), this.hit.transform.position, Quaternion.identity) as GameObject;
+								goDuplicate = Instantiate(Resources.Load<GameObject>("Scene12/" + this.hit.name), this.hit.transform.position, Quaternion.identity);
 								goDuplicate.GetComponent<BoxCollider2D> ().enabled = false;
 								goDuplicate.GetComponent<DragGame_Child> ().SetTemp__OrderInLayer ();
 								if (goDuplicate.GetComponent<Scene12_Ingredient> ().currentIngreientBaseType == IngredientBaseType.rojok) {
@@ -663,7 +663,7 @@ public class Scene12 : MonoBehaviour {
 
 							// The check uses the name of the original tapped object, not the copy,
 							// against the current target type.
-							if (currentOrder.currentTargetIngredientType.ToString () == this.hit.name.ToString ()) {
+							if (currentOrder.currentTargetIngredientType.ToString () == this.hit.name) {
 
 									if (goDuplicate.GetComponent<DragGame_Child> ().currentCoroutine != null) {
 										StopCoroutine (goDuplicate.GetComponent<DragGame_Child> ().currentCoroutine);
@@ -719,7 +719,7 @@ public class Scene12 : MonoBehaviour {
 					this.hit = hit2D.transform;
 
 					if (this.hit) {
-						if (this.hit.name.Contains(nameChild) && currentOrder.currentTargetIngredientType.ToString () == this.hit.name.ToString ()) {
+						if (this.hit.name.Contains(nameChild) && currentOrder.currentTargetIngredientType.ToString () == this.hit.name) {
 							GameObject goParent = null;
 							if (this.hit.GetComponent<DragGame_Child>().busyBack == false) {
 								// Tapping an ice cream also plays the lever animation for that
@@ -728,7 +728,7 @@ public class Scene12 : MonoBehaviour {
 									Lever (currentOrder.currentTargetIngredientType);
 								}
 								if (nameTarget != string.Empty) {
-									goDuplicate = Instantiate (Resources.Load<GameObject> ("Scene12/" + this.hit.name), this.hit.transform.position, Quaternion.identity) as GameObject;
+									goDuplicate = Instantiate (Resources.Load<GameObject> ("Scene12/" + this.hit.name), this.hit.transform.position, Quaternion.identity);
 									goDuplicate.GetComponent<BoxCollider2D> ().enabled = false;
 									goDuplicate.GetComponent<DragGame_Child> ().SetTemp__OrderInLayer ();
 
@@ -879,7 +879,7 @@ public class Scene12 : MonoBehaviour {
 		if (currentCloudEntity) {
 			Destroy (currentCloudEntity);
 		}
-		currentCloudEntity = (GameObject)Instantiate (_goEntityResource, CloudEntityPos.position, Quaternion.identity);
+		currentCloudEntity = Instantiate (_goEntityResource, CloudEntityPos.position, Quaternion.identity);
 		// While the cloud is hidden the copy stays inactive until CloudTimeToShowEntity turns it
 		// on.
 		if (!goCloud.activeInHierarchy) {

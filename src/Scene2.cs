@@ -258,7 +258,7 @@ public class Scene2 : DragGame {
         // The clone is loaded by the dropped coin's name, so each coin needs a matching prefab
         // under Resources/Scene2, named like the scene object without a "(Clone)" suffix.
         var monetka = Resources.Load<GameObject> ("Scene2/" + _oldMoney.name);
-        GameObject go = Instantiate (monetka, _oldMoney.defaultPosition, Quaternion.identity) as GameObject;
+        GameObject go = Instantiate (monetka, _oldMoney.defaultPosition, Quaternion.identity);
         // Resets the name so the clone loads the same prefab when it is dropped in turn.
         go.name = monetka.name; 
     }

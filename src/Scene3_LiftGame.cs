@@ -107,7 +107,7 @@ public class Scene3_LiftGame : MonoBehaviour
         {
             // Zero-direction 2D raycast acts as a point test under the tap; GetComponent<Camera>
             // requires this script to sit on the camera object.
-            RaycastHit2D _hit = Physics2D.Raycast((Vector2)GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            RaycastHit2D _hit = Physics2D.Raycast(GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             if (_hit.collider != null)
             {
                 if (_hit.collider.GetComponent<Scene3_Lift_OnButtons>())

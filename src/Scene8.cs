@@ -225,7 +225,7 @@ public class Scene8: MonoBehaviour {
     }
 
     private void InstantiateTable() {
-        GameObject temp = (GameObject)Instantiate(goEelementsSource, TablePos(), Quaternion.identity);
+        GameObject temp = Instantiate(goEelementsSource, TablePos(), Quaternion.identity);
         temp.GetComponent<Scene8_Table>().InstantiateFood(list_RandomFoodSource[IteratorNum()].gameObject, list_RandomFoodSource[IteratorNum()].gameObject, list_RandomFoodSource[IteratorNum()].gameObject);
         list_Tables.Add(temp);
     }

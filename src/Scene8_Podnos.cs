@@ -97,7 +97,7 @@ public class Scene8_Podnos : MonoBehaviour {
 
     private IEnumerator IEShowWantedFoodInMenu(){
         foreach(WantedFoodParams item in list_WantedFood){
-            GameObject go = (GameObject)Instantiate(item.currentWantedFood_Source);
+            GameObject go = Instantiate(item.currentWantedFood_Source);
             go.transform.position = item.transPosMenu.position;
             go.name = item.currentWantedFood_Source.name;
             item.currentWantedFood_OnSceneObj = go.GetComponent<Scene8_Food>();

@@ -42,33 +42,33 @@ public class Scene8_Table : MonoBehaviour {
     /// name so the name-based matching on the tray still works.
     /// </summary>
     public void InstantiateFood(GameObject _food1, GameObject _food2, GameObject _food3){
-        GameObject go = (GameObject)Instantiate(_food1, food_1.position, Quaternion.identity);
+        GameObject go = Instantiate(_food1, food_1.position, Quaternion.identity);
         go.name = _food1.name;
         go.transform.parent = food_1;
         // Each clone is registered with Scene8, which tracks the food present in the scene.
         Scene8.instance.FoodOnSceneAdd(go.GetComponent<Scene8_Food>());
 
-        go = (GameObject)Instantiate(_food1, food_2.position, Quaternion.identity);
+        go = Instantiate(_food1, food_2.position, Quaternion.identity);
         go.name = _food1.name;
         go.transform.parent = food_2;
         Scene8.instance.FoodOnSceneAdd(go.GetComponent<Scene8_Food>());
 
-        go = (GameObject)Instantiate(_food2, food_3.position, Quaternion.identity);
+        go = Instantiate(_food2, food_3.position, Quaternion.identity);
         go.name = _food2.name;
         go.transform.parent = food_3;
         Scene8.instance.FoodOnSceneAdd(go.GetComponent<Scene8_Food>());
 
-        go = (GameObject)Instantiate(_food2, food_4.position, Quaternion.identity);
+        go = Instantiate(_food2, food_4.position, Quaternion.identity);
         go.name = _food2.name;
         go.transform.parent = food_4;
         Scene8.instance.FoodOnSceneAdd(go.GetComponent<Scene8_Food>());
 
-        go = (GameObject)Instantiate(_food3, food_5.position, Quaternion.identity);
+        go = Instantiate(_food3, food_5.position, Quaternion.identity);
         go.name = _food3.name;
         go.transform.parent = food_5;
         Scene8.instance.FoodOnSceneAdd(go.GetComponent<Scene8_Food>());
 
-        go = (GameObject)Instantiate(_food3, food_6.position, Quaternion.identity);
+        go = Instantiate(_food3, food_6.position, Quaternion.identity);
         go.name = _food3.name;
         go.transform.parent = food_6;
         Scene8.instance.FoodOnSceneAdd(go.GetComponent<Scene8_Food>());

@@ -343,7 +343,6 @@ public class ScrollBase : MonoBehaviour {
                 // units in 0.5 s at deltaTime 0.02 gives 6 units/s × 0.02 = 0.12 per frame, which
                 // then decays by fResistanceFactor.
                 v3Delta = (v3Delta - v3StartPos) / (Time.time - fStartTime) * Time.deltaTime;
-                v3Delta = (v3Delta);
                 bIsSelectDone = false;
                 timerNoAction = 0;
             }
