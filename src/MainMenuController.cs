@@ -29,7 +29,7 @@ public class MainMenuController:MonoBehaviour
 	public MenuLevelParams[] mas_levelsSequence;
 	private MenuState currentMenuState;
 	private Button ButtonAge2;
-	private Button ButtonAge4;
+	private Button ButtonAge5;
 	private Animator animBook_Menu;
 	private Animator animFoto;
 	private GameObject PromoUIBoxAnimated_Right;
@@ -106,8 +106,7 @@ public class MainMenuController:MonoBehaviour
 		PlayerPrefs.SetInt("Scene1", 1);
 
 		ButtonAge2 = Helpers.Find("ButtonAge2", typeof(Button)) as Button;
-		// The field named ButtonAge4 holds the "ButtonAge5" button (the 5+ choice).
-		ButtonAge4 = Helpers.Find("ButtonAge5", typeof(Button)) as Button;
+		ButtonAge5 = Helpers.Find("ButtonAge5", typeof(Button)) as Button;
 		animBook_Menu = GameObject.Find("Book_Menu").GetComponent<Animator>();
 		animFoto = Helpers.Find("Foto", typeof(Animator)) as Animator;
 		PromoUIBoxAnimated_Right = GameObject.Find("PromoUIBoxAnimated_Right");
@@ -203,7 +202,7 @@ public class MainMenuController:MonoBehaviour
 		papaController.transform.position = new Vector2(-13.8f, 2.87f);
 
 		ButtonAge2.interactable = false;
-		ButtonAge4.interactable = false;
+		ButtonAge5.interactable = false;
 
 		TurnColliders(false);
 
@@ -262,7 +261,7 @@ public class MainMenuController:MonoBehaviour
 		Helpers.Find("PageSideRight").SetActive(false);
 
 		ButtonAge2.interactable = true;
-		ButtonAge4.interactable = true;
+		ButtonAge5.interactable = true;
 
 		// Characters are re-parented to the book page so they move with it again in the main menu.
 		pepaController.animPlayer.applyRootMotion = true;
@@ -297,7 +296,7 @@ public class MainMenuController:MonoBehaviour
 
 			});
 
-		ButtonAge4.onClick.AddListener(() =>
+		ButtonAge5.onClick.AddListener(() =>
 			{
 				PlayerPrefs.SetInt("controlIsHard", 0); 
 				StartCoroutine(StartPressed());
@@ -315,7 +314,7 @@ public class MainMenuController:MonoBehaviour
 	IEnumerator StartPressed()
 	{
 		ButtonAge2.gameObject.SetActive(false);
-		ButtonAge4.gameObject.SetActive(false);
+		ButtonAge5.gameObject.SetActive(false);
 		yield return new WaitForSeconds(0.5f);
 		animBook_Menu.Play("Start_book_menu");
 		PromoUIBoxAnimated_Right.SetActive(false);

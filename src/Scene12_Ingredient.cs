@@ -85,9 +85,9 @@ public class Scene12_Ingredient : MonoBehaviour
     /// <summary>
     /// Only the four syrup types change the colour; other types are ignored.
     /// </summary>
-    public void SetRojokSiropColor(IngredientType _wantedIcecream)
+    public void SetRojokSiropColor(IngredientType _wantedSyrup)
     {
-        switch (_wantedIcecream)
+        switch (_wantedSyrup)
         {
             case IngredientType.syrup_Chocolade:
                 spriteCurSyrup.color = new Color32(157, 118, 97, 255);

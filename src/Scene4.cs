@@ -16,7 +16,7 @@ public class Scene4 : DragGame
     private GameObject puzzle1;
     private GameObject puzzle2;
     private bool controlIsHard;
-    bool bookAnimPlaying;
+    bool bookAnimEnded;
 
     private void Awake()
     {
@@ -116,7 +116,7 @@ public class Scene4 : DragGame
     {
         // Any animation-end event sets the flag regardless of its argument; Process clears it
         // after each use so the second round waits for a fresh event.
-        bookAnimPlaying = true;
+        bookAnimEnded = true;
     }
 
     IEnumerator Process()
@@ -124,14 +124,14 @@ public class Scene4 : DragGame
         StartCoroutine(StaticParams.AutoFade());
         yield return new WaitForSeconds(1.2f);
 
-        while (!bookAnimPlaying)
+        while (!bookAnimEnded)
         {
             yield return new WaitForEndOfFrame();
         }
 
         puzzle1.SetActive(true);
 
-        bookAnimPlaying = false;
+        bookAnimEnded = false;
 
         while (pepaController.TalkDelayed("hp-10", true))
         {
@@ -169,14 +169,14 @@ public class Scene4 : DragGame
 
         GameObject.Find("Book").GetComponent<Animator>().Play("book_puzzle_2");
 
-        while (!bookAnimPlaying)
+        while (!bookAnimEnded)
         {
             yield return new WaitForEndOfFrame();
         }
 
         puzzle2.SetActive(true);
 
-        bookAnimPlaying = false;
+        bookAnimEnded = false;
 
         OverrideLevelParams(6, false, string.Empty, pepaController);
         StartGame();

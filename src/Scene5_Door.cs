@@ -151,8 +151,8 @@ public class Scene5_Door : MonoBehaviour
         {
             int hash = SoundEffectsController.Play_By_Name_Delayed(soundEffect, true);
             // This wait continues while the clip waits in the play queue behind another line or
-            // plays (IsThisClipEnded returns true for the current track's hash).
-            while (SoundEffectsController.IsThisClipEnded(hash) || SoundEffectsController.list_PlayQueue.Exists(c => c.GetHashCode() == hash))
+            // plays (IsThisClipPlaying returns true for the current track's hash).
+            while (SoundEffectsController.IsThisClipPlaying(hash) || SoundEffectsController.list_PlayQueue.Exists(c => c.GetHashCode() == hash))
             {
                 yield return new WaitForEndOfFrame();
             }

@@ -4,7 +4,7 @@
  * creates the persistent music object, then picks the language from the saved manual choice or the
  * device locale. A language change event clears the list, loads the new set and saves the choice.
  * Play calls find a clip by name, start it at once when the play queue is empty, and return its
- * hash, which IsThisClipEnded compares with the most recently started track.
+ * hash, which IsThisClipPlaying compares with the most recently started track.
  */
 using System;
 using System.Collections.Generic;
@@ -219,7 +219,7 @@ public class SoundEffectsController : MonoBehaviour {
             list_PlayQueue.Add (_clip);
         }
         if (_clip != null) {
-            // Callers keep this hash for IsThisClipEnded; 0 means no clip matched.
+            // Callers keep this hash for IsThisClipPlaying; 0 means no clip matched.
             return _clip.GetHashCode ();
         } else {
             return 0;
@@ -363,7 +363,7 @@ public class SoundEffectsController : MonoBehaviour {
     }
 
     //test for this game only
-    public static bool IsThisClipEnded(int _hashForCheck) {
+    public static bool IsThisClipPlaying(int _hashForCheck) {
         // Returns true when the most recently started track's clip has the given hash, and false
         // when no track has started yet.
         if (!soundTrackNOW)
