@@ -43,8 +43,8 @@ public class ButtonsInMenu : MonoBehaviour
 
     public void ChangeLanguage(GameObject _go)
     {
-        GameObject _go_2 = GameObject.Find("PanelMenu");
-        Button[] _but=_go_2.GetComponentsInChildren<Button>();
+        GameObject _panelMenu = GameObject.Find("PanelMenu");
+        Button[] _but=_panelMenu.GetComponentsInChildren<Button>();
         foreach (Button _b in _but){
             // Flips interactable on every PanelMenu button except ButtonLanguage, so a second call
             // restores their earlier states.

@@ -13,9 +13,9 @@ public class MenuWay:MonoBehaviour
 
 	void Awake()
 	{
-		foreach (Transform curMan in transform)
+		foreach (Transform curStep in transform)
 		{
-			list_Way.Add(curMan.gameObject);
+			list_Way.Add(curStep.gameObject);
 		}
 	}
 

@@ -92,9 +92,9 @@ public class Scene10 : MonoBehaviour
 			isTutorialNeed = false;
 			currentCharacter.Walk("TrampPointToJump");
 
-			var m_Director = GameObject.Find("Finger").GetComponent<Animator>();
-			m_Director.Stop();
-			m_Director.gameObject.SetActive(false);
+			var fingerAnimator = GameObject.Find("Finger").GetComponent<Animator>();
+			fingerAnimator.Stop();
+			fingerAnimator.gameObject.SetActive(false);
 			ButtonPauseTutorial.gameObject.SetActive(false);
 		});
 
@@ -390,9 +390,9 @@ public class Scene10 : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 			RefreshTextPoints(_PlayerController.points);
 			_PlayerController.transform.position = Vector2.Lerp(_PlayerController.transform.position, targetHeight, Time.deltaTime * flySpeed);
-			Vector2 temp = Vector2.Lerp(transform.position, currentCharacter.transform.position,
+			Vector2 camPos = Vector2.Lerp(transform.position, currentCharacter.transform.position,
 				Time.deltaTime * flySpeed * 150);
-			transform.position = new Vector3(temp.x, temp.y, transform.position.z);
+			transform.position = new Vector3(camPos.x, camPos.y, transform.position.z);
 		} while (_PlayerController.transform.position.y < targetHeight.y - 1);
 		animCurrentPlayer.SetInteger("flyState", 3);
 		animCurrentPlayer.Play("top");
@@ -749,13 +749,11 @@ public class Scene10 : MonoBehaviour
 		float o = to.y - v.y;
 		float a = v.x - form.x;
 
-		float angle = o / a;
-
-		return RadToDegree(Mathf.Atan(angle));
+		return RadToDegree(Mathf.Atan(o / a));
 	}
-	public static float RadToDegree(float radius)
+	public static float RadToDegree(float radians)
 	{
-		return (radius) * 180f / (Mathf.PI);
+		return (radians) * 180f / (Mathf.PI);
 	}
 	/// <summary>
 	/// list_Tricks must hold at least five entries, indexed 0 to 4 for right, left, up, down and

@@ -70,7 +70,7 @@ public class Scene5 : MonoBehaviour
         System.Random rnd = new System.Random(UnityEngine.Random.Range(0, int.MaxValue));
 
         //randomize order of things configuration
-        var ts = (from n in Enumerable.Range(0, list_Scene5_PodnosParams.Count)
+        var rndThings = (from n in Enumerable.Range(0, list_Scene5_PodnosParams.Count)
                   orderby rnd.Next()
                   select n).ToArray();
 
@@ -98,7 +98,7 @@ public class Scene5 : MonoBehaviour
                         doors[i].transform.root.transform.position = new Vector2(zeroDoorPos + currentDoorsCount * prefabDoorSizeX, doors[i].transform.root.transform.position.y);
                         currentDoorsCount++;
 
-                        doors[i].myWantedThing = list_Scene5_PodnosParams[ts[order]];
+                        doors[i].myWantedThing = list_Scene5_PodnosParams[rndThings[order]];
 
                         // The break ends the search once a door fills the slot, so each slot
                         // places at most one door.
@@ -151,11 +151,11 @@ public class Scene5 : MonoBehaviour
         SmallGame();
     }
 
-    void OnFinishAction(bool _true)
+    void OnFinishAction(bool _finished)
     {
         // Set only by the Scene5_Door.OnFinished event. Process clears it at the start of each
         // door before it waits.
-        isDoorActionsEnded = _true;
+        isDoorActionsEnded = _finished;
         Debug.Log("Message");
     }
 

@@ -225,9 +225,9 @@ public class Scene8: MonoBehaviour {
     }
 
     private void InstantiateTable() {
-        GameObject temp = Instantiate(goEelementsSource, TablePos(), Quaternion.identity);
-        temp.GetComponent<Scene8_Table>().InstantiateFood(list_RandomFoodSource[IteratorNum()].gameObject, list_RandomFoodSource[IteratorNum()].gameObject, list_RandomFoodSource[IteratorNum()].gameObject);
-        list_Tables.Add(temp);
+        GameObject table = Instantiate(goEelementsSource, TablePos(), Quaternion.identity);
+        table.GetComponent<Scene8_Table>().InstantiateFood(list_RandomFoodSource[IteratorNum()].gameObject, list_RandomFoodSource[IteratorNum()].gameObject, list_RandomFoodSource[IteratorNum()].gameObject);
+        list_Tables.Add(table);
     }
 
     private Vector3 TablePos() {
@@ -339,13 +339,13 @@ public class Scene8: MonoBehaviour {
                 //Выбор подходящей
                 if (currentGameState == Scene8_GameState.inGame) {
                     Scene8_Food target = null;
-                    float temp = 99999;
+                    float minDist = 99999;
 
                     foreach (var item in list_AllFoodOnScene) {
                         if (item) {
                             float dist = Vector2.Distance(item.transform.position, _PlayerController.transform.position);
-                            if (dist < temp && item.currentState == FoodState.none && currentGameState == Scene8_GameState.inGame) {
-                                temp = dist;
+                            if (dist < minDist && item.currentState == FoodState.none && currentGameState == Scene8_GameState.inGame) {
+                                minDist = dist;
                                 target = item;
                             }
                         }

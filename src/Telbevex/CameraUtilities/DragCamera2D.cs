@@ -15,10 +15,10 @@ namespace Telbevex.CameraUtilities
 			}
 			if (this.drag)
 			{
-				Vector2 vector = GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
+				Vector2 mousePos = GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
 				// Moving by the world-space difference brings the world point grabbed at press
 				// time back under the cursor, so lastPos is deliberately left unchanged.
-				GetComponent<Camera>().transform.position += (Vector3)(this.lastPos - vector);
+				GetComponent<Camera>().transform.position += (Vector3)(this.lastPos - mousePos);
 			}
 			if (Input.GetMouseButtonUp(0))
 			{

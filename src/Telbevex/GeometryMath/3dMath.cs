@@ -26,8 +26,8 @@ namespace Telbevex.GeometryMath
 
 		public Vector3 globalToLocal(Vector3 globalPosition)
 		{
-			Vector3 vector = globalPosition - this.position;
-			return new Vector3(Vector3.Dot(vector, this.rightAxis), Vector3.Dot(vector, this.upAxis), Vector3.Dot(vector, this.normal));
+			Vector3 offset = globalPosition - this.position;
+			return new Vector3(Vector3.Dot(offset, this.rightAxis), Vector3.Dot(offset, this.upAxis), Vector3.Dot(offset, this.normal));
 		}
 
 		public Vector3 position;
@@ -43,21 +43,21 @@ namespace Telbevex.GeometryMath
 	{
 		public static Vector3 closestPointInLine(Vector3 point, Vector3 lineStart, Vector3 lineEnd)
 		{
-			Vector3 vector = lineEnd - lineStart;
-			float d = Vector3.Dot(point - lineStart, vector);
-			float length = vector.sqrMagnitude;
+			Vector3 direction = lineEnd - lineStart;
+			float d = Vector3.Dot(point - lineStart, direction);
+			float sqrLength = direction.sqrMagnitude;
 			// For a zero-length line d stays at its dot product, which is 0, so lineStart is
 			// returned.
-			if (length > 0f) d /= length;
-			return lineStart + vector * d;
+			if (sqrLength > 0f) d /= sqrLength;
+			return lineStart + direction * d;
 		}
 
 		public static Vector3 closestPointInSegment(Vector3 point, Vector3 lineStart, Vector3 lineEnd)
 		{
-			Vector3 vector = lineEnd - lineStart;
-			float length = vector.sqrMagnitude;
-			float d = Mathf.Clamp01(length > 0f ? Vector3.Dot(point - lineStart, vector) / length : Vector3.Dot(point - lineStart, vector));
-			return lineStart + vector * d;
+			Vector3 direction = lineEnd - lineStart;
+			float sqrLength = direction.sqrMagnitude;
+			float d = Mathf.Clamp01(sqrLength > 0f ? Vector3.Dot(point - lineStart, direction) / sqrLength : Vector3.Dot(point - lineStart, direction));
+			return lineStart + direction * d;
 		}
 	}
 
@@ -65,14 +65,14 @@ namespace Telbevex.GeometryMath
 	{
 		public static float AngleFromTo(Vector2 from, Vector2 to)
 		{
-			float num = Vector2.Angle(from, to);
+			float angle = Vector2.Angle(from, to);
 			// A positive z means a counter-clockwise turn, which is mapped to 360 minus the angle;
 			// for example, right to up gives 90 and returns 270.
 			if (Vector3.Cross(from, to).z > 0f)
 			{
-				num = 360f - num;
+				angle = 360f - angle;
 			}
-			return num;
+			return angle;
 		}
 	}
 
@@ -80,22 +80,22 @@ namespace Telbevex.GeometryMath
     {
 		public static bool isBelong(Vector2[] polyPoints, Vector2 point)
 		{
-			int num = polyPoints.Length;
-			int num2 = num - 1;
+			int count = polyPoints.Length;
+			int prev = count - 1;
 			bool result = false;
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < count; i++)
 			{
 				// Even-odd rule: each edge that crosses the point's horizontal line to the left of
 				// the point flips the result. The half-open y test counts a shared vertex only
 				// once.
-				if ((polyPoints[i].y <= point.y && point.y < polyPoints[num2].y) || (polyPoints[num2].y <= point.y && point.y < polyPoints[i].y))
+				if ((polyPoints[i].y <= point.y && point.y < polyPoints[prev].y) || (polyPoints[prev].y <= point.y && point.y < polyPoints[i].y))
 				{
-					if (point.x > (polyPoints[num2].x - polyPoints[i].x) * (point.y - polyPoints[i].y) / (polyPoints[num2].y - polyPoints[i].y) + polyPoints[i].x)
+					if (point.x > (polyPoints[prev].x - polyPoints[i].x) * (point.y - polyPoints[i].y) / (polyPoints[prev].y - polyPoints[i].y) + polyPoints[i].x)
 					{
 						result = !result;
 					}
 				}
-				num2 = i;
+				prev = i;
 			}
 			return result;
 		}

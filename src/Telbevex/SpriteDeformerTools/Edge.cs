@@ -17,12 +17,12 @@ namespace Telbevex.SpriteDeformerTools
 
 		public Vector2 GetClosest(Vector2 point)
 		{
-			Vector2 vector = this.point2.spritePosition - this.point1.spritePosition;
-			float num = vector.x * vector.x + vector.y * vector.y;
+			Vector2 edge = this.point2.spritePosition - this.point1.spritePosition;
+			float sqrLength = edge.x * edge.x + edge.y * edge.y;
 			// Projection factor clamped to 0..1. For example, an edge from (0,0) to (2,0) and
 			// point (3,1) give 6/4 = 1.5, clamped to 1, which returns (2,0).
-			float num2 = Mathf.Clamp01(((point.x - this.point1.spritePosition.x) * vector.x + (point.y - this.point1.spritePosition.y) * vector.y) / num);
-			return this.point1.spritePosition + num2 * vector;
+			float t = Mathf.Clamp01(((point.x - this.point1.spritePosition.x) * edge.x + (point.y - this.point1.spritePosition.y) * edge.y) / sqrLength);
+			return this.point1.spritePosition + t * edge;
 		}
 
 		public bool ContainsPoint(SpritePoint p)
