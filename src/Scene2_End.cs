@@ -35,10 +35,10 @@ public class Scene2_End : MonoBehaviour
     void InitLayers()
     {
         // Higher orders draw in front: the car, then Pepa, George, papa, mama toward the back.
-        StaticParams.SetOrderInLayer("Hippo_mama", 20);
-        StaticParams.SetOrderInLayer("Hippo_papa", 40);
-        StaticParams.SetOrderInLayer("George", 60);
-        StaticParams.SetOrderInLayer("Pepa", 80);
+        StaticParams.SetOrderInLayer("Hippo_mama", CHARACTER_DEPTH.BACK);
+        StaticParams.SetOrderInLayer("Hippo_papa", CHARACTER_DEPTH.SECOND);
+        StaticParams.SetOrderInLayer("George", CHARACTER_DEPTH.THIRD);
+        StaticParams.SetOrderInLayer("Pepa", CHARACTER_DEPTH.fOURTH);
         StaticParams.SetOrderInLayer("blue car", 100);
     }
 

@@ -137,10 +137,10 @@ public class Scene5 : MonoBehaviour
 
     void InitLayers()
     {
-        StaticParams.SetOrderInLayer("Hippo_mama", 40);
-        StaticParams.SetOrderInLayer("Hippo_papa", 20);
-        StaticParams.SetOrderInLayer("Pepa", 80);
-        StaticParams.SetOrderInLayer("George", 60);
+        StaticParams.SetOrderInLayer("Hippo_mama", CHARACTER_DEPTH.SECOND);
+        StaticParams.SetOrderInLayer("Hippo_papa", CHARACTER_DEPTH.BACK);
+        StaticParams.SetOrderInLayer("Pepa", CHARACTER_DEPTH.fOURTH);
+        StaticParams.SetOrderInLayer("George", CHARACTER_DEPTH.THIRD);
         StaticParams.SetOrderInLayer("Pig_papa", 100);
     }
 

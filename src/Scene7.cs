@@ -82,10 +82,10 @@ public class Scene7: DragGame {
     }
 
     private void InitLayers() {
-        StaticParams.SetOrderInLayer("Hippo_papa", 20);
-        StaticParams.SetOrderInLayer("Hippo_mama", 40);
-        StaticParams.SetOrderInLayer("Pepa", 80);
-        StaticParams.SetOrderInLayer("George", 60);
+        StaticParams.SetOrderInLayer("Hippo_papa", CHARACTER_DEPTH.BACK);
+        StaticParams.SetOrderInLayer("Hippo_mama", CHARACTER_DEPTH.SECOND);
+        StaticParams.SetOrderInLayer("Pepa", CHARACTER_DEPTH.fOURTH);
+        StaticParams.SetOrderInLayer("George", CHARACTER_DEPTH.THIRD);
     }
 
     private void Update() {

@@ -123,10 +123,10 @@ public class Scene8: MonoBehaviour {
     }
 
     private void InitLayers() {
-        StaticParams.SetOrderInLayer("Hippo_papa", 40);
-        StaticParams.SetOrderInLayer("Hippo_mama", 20);
-        StaticParams.SetOrderInLayer("Peppa", 80);
-        StaticParams.SetOrderInLayer("George", 60);
+        StaticParams.SetOrderInLayer("Hippo_papa", CHARACTER_DEPTH.SECOND);
+        StaticParams.SetOrderInLayer("Hippo_mama", CHARACTER_DEPTH.BACK);
+        StaticParams.SetOrderInLayer("Peppa", CHARACTER_DEPTH.fOURTH);
+        StaticParams.SetOrderInLayer("George", CHARACTER_DEPTH.THIRD);
 
         StaticParams.SetLayer("Food_Menu_book", "up2");
     }

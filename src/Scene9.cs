@@ -30,10 +30,10 @@ public class Scene9 : MonoBehaviour {
 
     private void InitLayers(){
         // Papa and Pepa draw at order 40, over Mama and George at 20.
-        StaticParams.SetOrderInLayer("Hippo_papa", 40);
-        StaticParams.SetOrderInLayer("Hippo_mama", 20);
-        StaticParams.SetOrderInLayer("Pepa", 40);
-        StaticParams.SetOrderInLayer("George", 20);
+        StaticParams.SetOrderInLayer("Hippo_papa", CHARACTER_DEPTH.SECOND);
+        StaticParams.SetOrderInLayer("Hippo_mama", CHARACTER_DEPTH.BACK);
+        StaticParams.SetOrderInLayer("Pepa", CHARACTER_DEPTH.SECOND);
+        StaticParams.SetOrderInLayer("George", CHARACTER_DEPTH.BACK);
     }
 
     IEnumerator Process(){

@@ -20,7 +20,7 @@ namespace Assets._Scripts.Game.Panels
         /// </summary>
         public override void ShowPanel()
         {
-            ScoreText.text = VolleyballController.Instance.Score.ToString(CrossSetings.MenuSetings.IsSingle ? 0 : Code.Score.Parameters.Parameters1);
+            ScoreText.text = VolleyballController.Instance.Score.ToString(CrossSetings.MenuSetings.IsSingle ? Code.Score.Parameters.Parameters0 : Code.Score.Parameters.Parameters1);
             // Sprite 0 is shown once the match is won, because the same button then restarts the
             // match instead of resuming.
             PlayRestartButton.sprite = VolleyballController.Instance.Score.IsWin() ? ButtonSprites[0] : ButtonSprites[1];
@@ -42,7 +42,7 @@ namespace Assets._Scripts.Game.Panels
             del += () => OnHide -= del;
             OnHide += del;
 
-            ScoreText.text = VolleyballController.Instance.Score.ToString(CrossSetings.MenuSetings.IsSingle ? 0 : Code.Score.Parameters.Parameters1);
+            ScoreText.text = VolleyballController.Instance.Score.ToString(CrossSetings.MenuSetings.IsSingle ? Code.Score.Parameters.Parameters0 : Code.Score.Parameters.Parameters1);
             PlayRestartButton.sprite = VolleyballController.Instance.Score.IsWin() ? ButtonSprites[0] : ButtonSprites[1];
             VolleyballController.Instance.GameEnable(false);
 

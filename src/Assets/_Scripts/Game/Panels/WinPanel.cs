@@ -16,7 +16,7 @@ namespace Assets._Scripts.Game.Panels
         /// </summary>
         public override void ShowPanel()
         {
-            Text.text = VolleyballController.Instance.Score.ToString(CrossSetings.MenuSetings.IsSingle ? 0 : Code.Score.Parameters.Parameters1); 
+            Text.text = VolleyballController.Instance.Score.ToString(CrossSetings.MenuSetings.IsSingle ? Code.Score.Parameters.Parameters0 : Code.Score.Parameters.Parameters1); 
             Text.enabled = true;
             Text.color = new Color(Text.color.r, Text.color.g, Text.color.b, 1);
             Feature.Invoke(1, 

@@ -21,7 +21,7 @@ namespace Assets._Scripts.Game.Ui
 
         private void ScoreUpdate(Score score)
         {
-            VolleyballController.Instance.Interface.UiScoreText.text = score.ToString(CrossSetings.MenuSetings.IsSingle ? 0 : Score.Parameters.Parameters1);
+            VolleyballController.Instance.Interface.UiScoreText.text = score.ToString(CrossSetings.MenuSetings.IsSingle ? Score.Parameters.Parameters0 : Score.Parameters.Parameters1);
         }
     }
 }
