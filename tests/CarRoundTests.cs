@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The car round (issue 10): a round to the result panel, then the mends, grouped by car.</summary>
+/// <summary>The car round: a round to the result panel, then the wheel, the mission cars and the rain.</summary>
 public class CarRoundTests
 {
     static c_Second Road => GameObject.Find("Road").GetComponent<c_Second>();

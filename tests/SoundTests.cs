@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Voice lines, the play queue, the language choice and the menu's sounds and music (issue 4).</summary>
+/// <summary>Voice lines, the play queue, the language choice and the menu's sounds and music.</summary>
 public class SoundTests
 {
     /// <summary>A fresh run in the menu, its clips loaded from scratch as on a new start of the game.</summary>
