@@ -113,7 +113,7 @@ public class DragGame : MonoBehaviour
 
 						// With isGetByName the match is by name substring; an object of that name
 						// without DragGame_Child is no piece, so it is not picked up.
-						if (((isGetByName) ? (hit.name.Contains (nameChild) && hit.GetComponent<DragGame_Child> ()) : (hit.GetComponent<DragGame_Child> ())) && !hit.GetComponent<DragGame_Child> ().busyBack) {
+						if (hit.GetComponent<DragGame_Child> () && (!isGetByName || hit.name.Contains (nameChild)) && !hit.GetComponent<DragGame_Child> ().busyBack) {
 							pressed = true;
 
 							// The collider is switched off during the drag so the release raycast
@@ -199,7 +199,7 @@ public class DragGame : MonoBehaviour
 					hit = uray.transform;
 					if (hit) {
 
-						if (((isGetByName) ? (hit.name.Contains (nameChild) && hit.GetComponent<DragGame_Child> ()) : (hit.GetComponent<DragGame_Child> ())) && !hit.GetComponent<DragGame_Child> ().busyBack) {
+						if (hit.GetComponent<DragGame_Child> () && (!isGetByName || hit.name.Contains (nameChild)) && !hit.GetComponent<DragGame_Child> ().busyBack) {
 							DragGame_Parent foundPos = null;
 							bool isCorrectDrop = false;
 							// Searches every target in the scene and places the piece on the first

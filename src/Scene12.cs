@@ -628,7 +628,7 @@ public class Scene12 : MonoBehaviour {
 					this.hit = hit2D.transform;
 
 					if (this.hit) {
-						if (isGetByName ? (this.hit.name.Contains(nameChild) && this.hit.GetComponent<DragGame_Child>()) : this.hit.GetComponent<DragGame_Child>()) {
+						if (this.hit.GetComponent<DragGame_Child>() && (!isGetByName || this.hit.name.Contains(nameChild))) {
 
 							if (this.hit.GetComponent<DragGame_Child>().busyBack == false) {
 								this.pressed = true;
